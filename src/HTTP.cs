@@ -1,0 +1,6 @@
+using LitJson;
+
+public class HTTP
+{
+   
+}

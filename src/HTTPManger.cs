@@ -1,0 +1,17 @@
+using LitJson;
+using UnityEngine;
+
+public class HTTPManger : MonoBehaviour
+{
+    // Start is called before the first frame update
+    void Start()
+    {
+        
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        
+    }
+}
