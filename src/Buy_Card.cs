@@ -62,6 +62,8 @@ public class Buy_Card : MonoBehaviour,ATRewardedVideoListener
     // Start is called before the first frame update
     void Start()
     {
+        ATRewardedVideo.Instance.setListener(this);
+        ATRewardedVideo.Instance.loadVideoAd("YOUR_PLACEMENT_ID", new Dictionary<string, string>());
         // Only one of the three pack branches matches, since Buy_type holds a single value.
         Buy.onClick.AddListener(() =>
         {
@@ -106,6 +108,7 @@ public class Buy_Card : MonoBehaviour,ATRewardedVideoListener
                                     int Gold = Scane_Mess.Instate.Gold;
 // Refund for a duplicate normal card. The amount matches the "+60" label shown in Buying_Do.
 Gold += 60;
+                                    Scane_Mess.Instate.Gold = Gold;
                                     Save.Instance.Save_Data_Gold(Gold);
                                     }
 
@@ -156,6 +159,7 @@ Gold += 60;
                                 int Gold = Scane_Mess.Instate.Gold;
 // Refund for a duplicate rare card, matching "+120".
 Gold += 120;
+                                    Scane_Mess.Instate.Gold = Gold;
                                     Save.Instance.Save_Data_Gold(Gold);
                                 }
 
@@ -185,6 +189,7 @@ Gold += 120;
                                 int Gold = Scane_Mess.Instate.Gold;
 // Refund for a duplicate epic card, matching "+420".
 Gold += 420;
+                                    Scane_Mess.Instate.Gold = Gold;
                                     Save.Instance.Save_Data_Gold(Gold);
                                 }
 
@@ -317,6 +322,7 @@ Gold += 420;
                     int Gold = Scane_Mess.Instate.Gold;
 // The refund for the first list is 60 whatever pack is bought.
 Gold += 60;
+                    Scane_Mess.Instate.Gold = Gold;
                     Save.Instance.Save_Data_Gold(Gold);
                 }
 
@@ -366,6 +372,7 @@ Gold += 60;
                     int Gold = Scane_Mess.Instate.Gold;
 // A duplicate from the second list refunds 120, and one from the third list refunds 420.
 Gold += 120;
+                    Scane_Mess.Instate.Gold = Gold;
                     Save.Instance.Save_Data_Gold(Gold);
                 }
 
@@ -395,6 +402,7 @@ Gold += 120;
 
                     int Gold = Scane_Mess.Instate.Gold;
 Gold += 420;
+                    Scane_Mess.Instate.Gold = Gold;
                     Save.Instance.Save_Data_Gold(Gold);
                 }
 

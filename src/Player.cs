@@ -239,6 +239,7 @@ public class Player : MonoBehaviour {
         if(t)
         {           
             transform.DOScale(new Vector3(3,3,3f),1f);
+            Is_Tank=true;
             CanInjurd=false;
             GetComponent<BoxCollider2D>().isTrigger=true;
             // Countdown restarts at 30; Time_Dount ticks it down once per second for 30 seconds.

@@ -1,0 +1,5 @@
+public enum Boos_Type
+{
+    DLQS,
+    TYXC
+}

@@ -1,0 +1,19 @@
+using DG.Tweening;
+using UnityEngine;
+
+/// <summary>
+/// The main part of the dialogue's small events.
+/// </summary>
+public class TotalPanel : MonoBehaviour
+{
+    public static TotalPanel instance;
+
+    void Awake()
+    {
+        instance = this;
+    }
+    public void closeTotalPanel()
+    {
+        transform.DOScale(new Vector3(0, 0, 0), 0.5f);
+    }
+}
