@@ -37,7 +37,7 @@ public static class Program
         stick = Game_Manger.FixJoy ? run.Fix_joy : run.joystick;
         Console.WriteLine($"Run. Knight at {knight.transform.position}, health {View_manger.Instace.Heath.text}; venom health {target.Heath}");
         stick.Horizontal = 1;
-        Host.Run(0.25f);
+        Host.Run(1);
         stick.Horizontal = 0;
         Host.Step();
         Console.WriteLine($"Moved right to {knight.transform.position}");

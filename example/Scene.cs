@@ -109,7 +109,6 @@ public static class Scene
         manager.Player = player.gameObject;
         manager.Player_scritp = player;
         manager.Player_TimeLine = player.GetComponent<Timeline>();
-        manager.Speed = 4;
         manager.Scance = Children(manager.transform, "Scance", 3, Vector3.zero);
         foreach (GameObject back in manager.Scance)
         {

@@ -28,6 +28,8 @@ namespace UnityEngine
 
         internal static void Register(GameObject go) => objects.Add(go);
         internal static List<GameObject> Live() => objects.FindAll(o => o.InScene);
+        /// <summary>The objects in the scene with this name.</summary>
+        public static List<GameObject> Named(string name) => objects.FindAll(o => o.InScene && o.name == name);
 
         /// <summary>Makes an object that stays out of the scene, as a prefab asset does, to be copied by Instantiate.</summary>
         public static GameObject Prefab(string name)
