@@ -180,3 +180,244 @@ public class RunTests : Play
         Assert.Equal(1, Total.total.Emeny_num);
     }
 }
+
+public class RunTests2 : Play
+{
+    [Fact]
+    public void End_of_run_first_run_grants_the_health_card_and_posts_the_best_score()
+    {
+        Server();
+        Game_Manger gm = RunScene();
+        Total.total.Emeny_num = 2;
+        gm.End_Game();
+        Run(3);
+        Draw_card_Manger end = gm.End_Panel.GetComponent<Draw_card_Manger>();
+        Assert.Equal(Card_Ctrl.Add_Heath_Card, Scane_Mess.Instate.card_type_list.Single().card_type);
+        Assert.Equal(Card_Ctrl.Add_Heath_Card, Save.Instance.load_Data().Single().card_type);
+        Assert.Equal("普通", end.Quall_text.text);
+        Assert.True(end.Card_Show.activeSelf);
+        Assert.Equal(0, Scane_Mess.Instate.Gold);
+        Assert.True(gm.NewMax.activeSelf);
+        Assert.Equal("20", Save.Instance.load_Data_Max());
+        Assert.Equal("2", Save.Instance.load_jsEenyCount());
+        string name = Scane_Mess.Instate.Name;
+        string rank = "";
+        for (int i = 0; i < 50 && !rank.Contains(name); i++)
+        {
+            System.Threading.Thread.Sleep(100);
+            rank = HTTP.GetHttpResponse("http://203.0.113.10:80/Get_Rank");
+        }
+        Assert.Contains("\"name\":\"" + name + "\",\"score\":20", rank);
+    }
+
+    [Fact]
+    public void End_of_run_tiers_duplicates_and_misses()
+    {
+        Game_Manger gm = RunScene();
+        Save.Instance.Save_Data_Max(500);
+        Scane_Mess.Instate.MaxScore = 500;
+        Run(1.1f);
+        Draw_card_Manger end = gm.End_Panel.GetComponent<Draw_card_Manger>();
+        // Above floor 50 every card comes from the rare or epic lists; all owned, so each pays gold.
+        foreach (Card_Ctrl card in gm.RareList.Concat(gm.Epic_list))
+        {
+            Scane_Mess.Instate.card_type_list.Add(new Cards_Type { card_type = card });
+        }
+        gm.Now_Level = 60;
+        Total.total.Emeny_num = 3;
+        Scane_Mess.Instate.Gold = 1000;
+        gm.End_Game();
+        Run(1.1f);
+        int quality = end.Re_text.text == "+100" ? 1 : 2;
+        Assert.Equal(end.Re_text.text, quality == 1 ? "+100" : "+400");
+        Assert.Equal(1000 + (quality == 1 ? 100 : 400) + 15, Scane_Mess.Instate.Gold);
+        Assert.Equal(Scane_Mess.Instate.Gold, Save.Instance.load_Data_Gold());
+        // Floor 0: a chance of nothing, so the whole run gold is paid.
+        gm.Now_Level = 0;
+        gm.End_Game();
+        Run(1.1f);
+        Assert.Equal("+30", end.Add_text.text);
+        Assert.Equal("", end.Re_text.text);
+        Assert.Equal(1000 + (quality == 1 ? 100 : 400) + 45, Scane_Mess.Instate.Gold);
+    }
+
+    [Fact]
+    public void End_of_run_at_low_floors_draws_any_card_and_keeps_a_new_one()
+    {
+        Game_Manger gm = RunScene();
+        Save.Instance.Save_Data_Max(500);
+        Run(1.1f);
+        gm.Now_Level = 20;
+        gm.End_Game();
+        Run(1.1f);
+        Card_Ctrl won = Scane_Mess.Instate.card_type_list.Single().card_type;
+        Assert.NotEqual(Card_Ctrl.Att_Card, won);
+        Assert.Equal(new[] { "普通", "稀有", "史诗" }[Card_Manger.Instance.Get_Card_Quality(won)], gm.End_Panel.GetComponent<Draw_card_Manger>().Quall_text.text);
+        Assert.Equal(won, Save.Instance.load_Data().Single().card_type);
+        Assert.Equal("20", Save.Instance.load_MaxCeng());
+    }
+
+    static Move_Yinfu Note()
+    {
+        GameObject prefab = Host.Prefab("note");
+        prefab.AddComponent<Timeline>();
+        prefab.AddComponent<BoxCollider2D>().isTrigger = true;
+        prefab.transform.localScale = new Vector3(0.3f, 0.3f, 1);
+        return prefab.AddComponent<Move_Yinfu>();
+    }
+
+    [Fact]
+    public void Enemies_bass_boss_chases_shoots_notes_and_its_death_shows_the_ladder()
+    {
+        RunScene();
+        GO_Next next = Scene.Fill(Scene.Add<GO_Next>("GO_Next"));
+        next.Tizi.SetActive(false);
+        TYXC_Dotake take = Scene.Fill(Scene.Add<TYXC_Dotake>("TYXC"));
+        take.Die_Take.SetActive(false);
+        GameObject go = Scene.Obj("boss", null, typeof(SpriteRenderer), typeof(Animator), typeof(Timeline));
+        go.transform.position = new Vector3(6, 0, 0);
+        Bass_Boss boss = go.AddComponent<Bass_Boss>();
+        boss.player = Player.Instace.gameObject;
+        boss.timeline = go.GetComponent<Timeline>();
+        boss.Yinfus = Enumerable.Range(0, 4).Select(_ => Note().gameObject).ToArray();
+        GameObject bar = Scene.Obj("bar");
+        boss.XueTiao = Scene.Obj("XueTiao", bar.transform);
+        boss.Huanchong = Scene.Obj("Huanchong", bar.transform);
+        Host.Step();
+        Run(1);
+        Assert.InRange(go.transform.position.x, 2.8f, 3.1f);
+        Assert.Equal(-1, go.transform.localScale.x);
+        boss.Att_Two(2);
+        Assert.False(boss.Canmove);
+        Assert.Equal(4, go.transform.childCount);
+        Assert.All(Host.Named("note(Clone)"), n => Assert.Equal(2, n.GetComponent<Move_Yinfu>().type));
+        Run(1);
+        Assert.Equal(2, Player.Instace.Heath);
+        Assert.Equal(3, go.transform.childCount);
+        boss.Injurd(4, false);
+        Run(0.5f);
+        Assert.Equal(0.275f * 6, boss.XueTiao.transform.localScale.x, 3);
+        boss.Injurd(6, false);
+        Run(0.6f);
+        Assert.True(next.Tizi.activeSelf);
+        Assert.True(take.Die_Take.activeSelf);
+        Assert.Equal(0, bar.transform.localScale.x);
+        Assert.Equal(1, Total.total.Emeny_num);
+    }
+
+    [Fact]
+    public void Enemies_boss_fires_three_notes_to_the_right()
+    {
+        RunScene();
+        GameObject go = Scene.Obj("boss", null, typeof(SpriteRenderer), typeof(Animator), typeof(Timeline));
+        Bass_Boss boss = go.AddComponent<Bass_Boss>();
+        boss.player = Player.Instace.gameObject;
+        boss.Yinfus = new[] { Note().gameObject };
+        go.transform.position = new Vector3(-5, 3, 0);
+        Host.Step();
+        boss.Att_Do();
+        Run(2.5f);
+        var notes = Host.Named("note(Clone)");
+        Assert.Equal(3, notes.Count);
+        Assert.All(notes, n => Assert.Equal(3f, n.transform.position.y));
+        Assert.True(notes[0].transform.position.x > notes[1].transform.position.x + 3);
+    }
+
+    [Fact]
+    public void Enemies_mushroom_bomb_chases_and_explodes_on_contact()
+    {
+        RunScene();
+        GameObject go = Scene.Obj("mushroom", null, typeof(Timeline), typeof(BoxCollider2D));
+        go.GetComponent<BoxCollider2D>().isTrigger = true;
+        go.transform.position = new Vector3(-4, 0, 0);
+        Scene.Obj("蘑菇炸弹", go.transform, typeof(Animator));
+        MushroomBoom bomb = go.AddComponent<MushroomBoom>();
+        bomb.speed = 2;
+        Host.Step();
+        Run(1);
+        Assert.InRange(go.transform.position.x, -2.1f, -1.9f);
+        Run(1);
+        Assert.True(bomb.iszbBoom);
+        Assert.True(bomb.emenybens.GetComponent<Animator>().GetBool("zbBoom"));
+        Vector3 at = go.transform.position;
+        Player.Instace.transform.position = new Vector3(5, 0, 0);
+        Run(1);
+        Assert.Equal(at, go.transform.position);
+    }
+
+    [Fact]
+    public void Enemies_hazards_hurt_what_they_reach()
+    {
+        venom[] venoms = Scene.Run();
+        Host.Step();
+        Player knight = Player.Instace;
+        int target = 1 << 10;
+        knight.gameObject.layer = 10;
+        venoms[0].gameObject.layer = 10;
+        // Spikes hurt each one once until cleared.
+        GameObject spikes = Scene.Obj("spikes", null, typeof(Animator));
+        地刺 spike = spikes.AddComponent<地刺>();
+        spike.radius = 0.5f;
+        spike.targetLayer = target;
+        Run(0.2f);
+        Assert.Equal(2, knight.Heath);
+        Assert.True(spikes.GetComponent<Animator>().GetBool("Tri"));
+        Object.Destroy(spikes);
+        Run(0.6f);
+        // The bomb box hurts the enemy and the knight inside it.
+        Boom_Ctrl box = Scene.Add<Boom_Ctrl>("box");
+        box.transform.position = new Vector3(1.2f, 0, 0);
+        box.targetLayer = target;
+        box.BoomDO();
+        Assert.Equal(1, knight.Heath);
+        Assert.Equal(2, venoms[0].Heath);
+        Run(0.6f);
+        // The exploding push throws the knight above it up and hurts it.
+        Boom boom = Scene.Add<Boom>("boom", Scene.Obj("boom parent").transform);
+        boom.gameObject.AddComponent<SpriteRenderer>();
+        boom.transform.position = new Vector3(0, -1, 0);
+        boom.radius2 = 0.5f;
+        boom.bei = 1;
+        boom.targetLayer2 = 1 << 10;
+        boom.boomXG = Host.Prefab("effect");
+        boom.aroundObjects2 = knight.GetComponent<BoxCollider2D>();
+        venoms[0].gameObject.layer = 0;
+        boom.Boom2();
+        Run(0.6f);
+        Assert.Equal(0, knight.Heath);
+        Assert.InRange(knight.transform.position.y, 1.9f, 2.1f);
+        boom.DDDDestPats();
+        Host.Step();
+        Assert.Null(GameObject.Find("boom parent"));
+    }
+
+    [Fact]
+    public void Enemies_fireball_flame_thrower_and_flashing_bomb()
+    {
+        RunScene();
+        Player knight = Player.Instace;
+        GameObject fire = Object.Instantiate(Scene.Fireball(), new Vector3(0, 2, 0), Quaternion.identity);
+        Run(1);
+        Assert.Equal(2, knight.Heath);
+        Assert.True(fire == null);
+        GameObject wall = Box("wall", new Vector3(5, 0, 0), layer: Scene.Ground);
+        fire = Object.Instantiate(Scene.Fireball(), new Vector3(5, 2, 0), Quaternion.identity);
+        Run(1);
+        Assert.True(fire == null);
+        huoyanfashe thrower = Scene.Obj("thrower", null, typeof(Animator)).AddComponent<huoyanfashe>();
+        thrower.Huoyan = Host.Prefab("flame");
+        thrower.Huoyan.AddComponent<SpriteRenderer>();
+        Run(5.1f);
+        Assert.True(thrower.GetComponent<Animator>().GetBool("Att"));
+        thrower.Doit();
+        Assert.Single(Host.Named("flame(Clone)"));
+        Run(2.6f);
+        Assert.Empty(Host.Named("flame(Clone)"));
+        bomb flash = Scene.Obj("bomb", null, typeof(SpriteRenderer)).AddComponent<bomb>();
+        flash.Boom();
+        Run(0.5f);
+        Assert.True(flash != null);
+        Run(0.2f);
+        Assert.True(flash == null);
+    }
+}
