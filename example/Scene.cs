@@ -112,7 +112,8 @@ public static class Scene
         manager.Scance = Children(manager.transform, "Scance", 3, Vector3.zero);
         foreach (GameObject back in manager.Scance)
         {
-            Add<SpriteRenderer>("Back", back.transform);
+            // The first background shows; the others are faded out.
+            Add<SpriteRenderer>("Back", back.transform).color = new Color(1, 1, 1, back == manager.Scance[0] ? 1 : 0);
         }
         manager.End_Panel = Obj("End_Panel", null, typeof(Draw_card_Manger));
         manager.End_Panel.transform.localPosition = new Vector3(2000, 0, 0);

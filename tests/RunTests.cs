@@ -421,3 +421,256 @@ public class RunTests2 : Play
         Assert.True(flash == null);
     }
 }
+
+public class RunTests3 : Play
+{
+    [Fact]
+    public void Card_pickup_flies_into_the_hand_or_waits_to_be_discarded()
+    {
+        venom[] venoms = Scene.Run();
+        Host.Step();
+        Card_Manger cards = Card_Manger.Instance;
+        cards.Card_rool_out.gameObject.SetActive(false);
+        cards.Add_New_Card(venoms[0].gameObject, Card_Ctrl.Bow);
+        GameObject pack = cards.New_Cardslist.Single();
+        Assert.Equal("弓箭", pack.GetComponent<Go_CardPack>().Cards_name.text);
+        Run(1.1f);
+        Assert.Equal(new[] { Card_Ctrl.Bow }, cards.Cards);
+        Assert.Empty(cards.New_Cardslist);
+        Assert.True(pack == null);
+        Assert.True(cards.Card_rool_out.gameObject.activeSelf);
+        cards.Cards = new[] { Card_Ctrl.Bow, Card_Ctrl.Flame, Card_Ctrl.cold, Card_Ctrl.Protect };
+        cards.Add_New_Card(venoms[0].gameObject, Card_Ctrl.TimeLow);
+        pack = cards.New_Cardslist.Single();
+        Run(0.6f);
+        Assert.True(cards.Beyond);
+        Assert.Same(pack, cards.Bey_Card);
+        Assert.True(cards.Bey_Panel.activeSelf);
+        Assert.False(View_manger.Instace.Show_Card_out.gameObject.activeSelf);
+        Run(1);
+        Assert.Equal(4, cards.Cards.Length);
+        Click(pack.GetComponent<Go_CardPack>().Destry_Button);
+        Assert.False(cards.Beyond);
+        Assert.False(cards.Bey_Panel.activeSelf);
+        Assert.True(View_manger.Instace.Show_Card_out.gameObject.activeSelf);
+        Run(1.1f);
+        Assert.True(pack == null);
+    }
+
+    [Fact]
+    public void Card_pickup_drops_from_a_hit_venom_while_none_is_pending()
+    {
+        venom[] venoms = Scene.Run();
+        Host.Step();
+        Scane_Mess.Instate.card_type_list.Add(new Cards_Type { card_type = Card_Ctrl.Flame });
+        venoms[0].Heath = 100;
+        for (int i = 0; i < 60; i++)
+        {
+            venoms[0].Injurd(1, false);
+        }
+        GameObject pack = Card_Manger.Instance.New_Cardslist.Single();
+        Assert.Equal("火焰卡", pack.GetComponent<Go_CardPack>().Cards_name.text);
+        Assert.Empty(Host.Errors);
+    }
+
+    [Fact]
+    public void Power_ups_giant_form_keeps_its_size_while_moving_and_hurts_by_contact()
+    {
+        venom[] venoms = Scene.Run();
+        Game_Manger gm = Game_Manger.game_Manger;
+        Host.Step();
+        Player knight = Player.Instace;
+        knight.doTank(true);
+        Run(1.1f);
+        Assert.Equal(3, knight.transform.localScale.x);
+        Assert.Equal("29", knight.TankeTime.text);
+        gm.Fix_joy.Horizontal = 1;
+        Run(1);
+        gm.Fix_joy.Horizontal = 0;
+        Assert.Equal(new Vector3(3, 3, 1), knight.transform.localScale);
+        Assert.Equal(2, venoms[0].Heath);
+        knight.Injurd(1);
+        Assert.Equal(3, knight.Heath);
+        Run(29);
+        Assert.False(knight.Is_Tank);
+        Assert.Equal(1, knight.transform.localScale.x);
+        Assert.False(knight.Tanke_image.activeSelf);
+    }
+
+    [Fact]
+    public void Power_ups_hourglass_and_invincibility_stack_by_thirty_seconds()
+    {
+        RunScene();
+        Player knight = Player.Instace;
+        knight.doTime_Low();
+        Run(10.3f);
+        knight.doTime_Low();
+        Assert.Equal("50", knight.Timelow_text.text);
+        Assert.Equal(0.5f, Timeline.timeScale);
+        knight.doNoJury_Time_Low();
+        knight.doNoJury_Time_Low();
+        Assert.Equal("60", knight.Nojury_Time.text);
+        knight.Injurd(1);
+        Assert.Equal(3, knight.Heath);
+        Run(51.5f);
+        Assert.Equal(1, Timeline.timeScale);
+        Assert.False(Time_manger.time_Manger.ShaLou);
+        knight.Injurd(1);
+        Assert.Equal(3, knight.Heath);
+        Run(10);
+        Assert.False(knight.Nojury_image.activeSelf);
+        knight.Injurd(1);
+        Assert.Equal(2, knight.Heath);
+    }
+
+    [Fact]
+    public void Power_ups_untouchable_shield_weapon_bow_and_staff()
+    {
+        Game_Manger gm = RunScene();
+        Player knight = Player.Instace;
+        View_manger view = View_manger.Instace;
+        knight.NojuryThree();
+        Run(2.9f);
+        knight.Injurd(1);
+        Assert.Equal(3, knight.Heath);
+        Run(0.2f);
+        knight.Injurd(1);
+        Assert.Equal(2, knight.Heath);
+        knight.Set_D(true);
+        Assert.True(knight.Dun.activeSelf);
+        Assert.True(gm.Now_Dun);
+        knight.Set_Weapon(2);
+        Assert.Same(knight.Weaspons[2], knight.weaspon_rand.sprite);
+        view.Set_Bow(true, Weaspon_Far_Type.Gong);
+        Assert.True(view.Bow_Att_Joy.activeSelf);
+        Assert.False(view.Att_button.gameObject.activeSelf);
+        view.Bow_Att_Joy.GetComponent<Joystick>().Horizontal = -1;
+        view.Bow_Att_Joy.GetComponent<Joystick>().Vertical = 0.1f;
+        Host.Step();
+        Assert.Equal(-1, knight.transform.localScale.x);
+        Assert.True(view.Bow_obj.GetComponent<SpriteRenderer>().flipX);
+        Assert.True(view.Bow_obj.GetComponent<Animator>().GetBool("Att"));
+        view.Set_Bow(true, Weaspon_Far_Type.Fazhang);
+        Assert.True(view.Fazhang.activeSelf);
+        Assert.False(view.Bow_obj.activeSelf);
+        view.Bow_Att_Joy.GetComponent<Joystick>().Horizontal = 1;
+        Host.Step();
+        Assert.Equal(1, knight.transform.localScale.x);
+        Assert.True(view.Fazhang.GetComponent<Animator>().GetBool("Att"));
+        knight.Set_Weapon(1);
+        Assert.False(view.Is_bow);
+        Assert.True(view.Att_button.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void Scenery_changes_between_rounds_without_repeating_a_background()
+    {
+        Game_Manger gm = RunScene();
+        GameObject last = null;
+        bool map2 = false, scance = false;
+        for (int i = 0; i < 30; i++)
+        {
+            gm.Game_Change_Scance();
+            Run(0.6f);
+            if (gm.Map2_Scane.activeSelf)
+            {
+                map2 = true;
+                Assert.False(gm.Scance[0].activeSelf);
+                Assert.True(gm.fool2.activeSelf && gm.xianzhi2.activeSelf);
+                last = null;
+                continue;
+            }
+            scance = true;
+            Assert.NotSame(last, gm.Scan);
+            Assert.True(gm.fool1.activeSelf && gm.xianzhi1.activeSelf);
+            Assert.Equal(1, gm.Scan.transform.GetChild(0).GetComponent<SpriteRenderer>().color.a);
+            if (last != null)
+            {
+                Assert.Equal(0, last.transform.GetChild(0).GetComponent<SpriteRenderer>().color.a);
+            }
+            last = gm.Scan;
+        }
+        Assert.True(map2 && scance);
+    }
+
+    [Fact]
+    public void HUD_health_level_gold_boss_bar_and_target_marker()
+    {
+        venom[] venoms = Scene.Run();
+        Host.Step();
+        View_manger view = View_manger.Instace;
+        view.SetHeatd(2);
+        view.SetLevel(5);
+        Run(0.5f);
+        Assert.Equal("2", view.Heath.text);
+        Assert.Equal("5", view.Level.text);
+        Assert.Equal(0.809f, view.touxiang.transform.localScale.x, 3);
+        Run(0.6f);
+        Assert.Equal(0.529f, view.touxiang.transform.localScale.x, 3);
+        view.Add_Heath();
+        Assert.Equal("4", view.Heath.text);
+        Gold_View gold = Scene.Fill(Scene.Add<Gold_View>("gold"));
+        Scane_Mess.Instate.Gold = 42;
+        Set_Boss_Bood bar = Scene.Fill(Scene.Add<Set_Boss_Bood>("boss bar"));
+        bar.color = new[] { Color.red, Color.green };
+        bar.Set_Image4(Boos_Type.TYXC);
+        Assert.Same(bar.TX_sprites[1], bar.imageeee.sprite);
+        Assert.Equal(Color.green, bar.XueTiao.color);
+        Icon_Find marker = Box("marker", new Vector3(5, 0, 0), trigger: true).AddComponent<Icon_Find>();
+        Scene.Obj("icon", marker.transform, typeof(SpriteRenderer));
+        Scene.Fill(marker);
+        Run(0.05f);
+        Assert.Equal("42", gold.text.text);
+        Assert.Equal(0, marker.transform.GetChild(0).GetComponent<SpriteRenderer>().color.a);
+        venoms[0].transform.position = new Vector3(5, 0, 0);
+        Host.Step();
+        Assert.Same(venoms[0].gameObject, marker.target);
+        Assert.Equal(1, venoms[0].GetComponent<SpriteRenderer>().material.GetFloat("_FlashAmount"));
+        marker.Injuer_This(2);
+        Assert.Equal(1, venoms[0].Heath);
+        marker.Set_Parse();
+        Assert.Same(venoms[0].transform, marker.transform.parent);
+        marker.transform.parent = null;
+        venoms[0].transform.position = new Vector3(9, 0, 0);
+        Host.Step();
+        Assert.Null(marker.target);
+        marker.Anim_False();
+        Assert.False(marker.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void Pause_continue_save_exit_and_the_stick_type()
+    {
+        RunScene();
+        View_manger view = View_manger.Instace;
+        Click(view.Stop_Button);
+        Assert.Equal(0, Timeline.timeScale);
+        Assert.True(view.ZTPanel.activeSelf);
+        Click(view.Stop_Button);
+        Assert.Equal(1, Timeline.timeScale);
+        Click(view.Stop_Button);
+        Click(view.Counit_button);
+        Assert.False(view.ZTPanel.activeSelf);
+        Assert.Equal(1, Timeline.timeScale);
+        Assert.False(view.Stop);
+        Click(view.Save_Button);
+        Assert.True(view.Save_Panel.activeSelf);
+        Click(view.Main_button);
+        Assert.True(view.Exit_Panel.activeSelf);
+        Click(view.Exit_No);
+        Assert.False(view.Exit_Panel.activeSelf);
+        Assert.Equal(1, Timeline.timeScale);
+        Click(view.Joy_button);
+        Assert.False(Game_Manger.FixJoy);
+        Assert.Equal("0", Save.Instance.load_Joy_Static());
+        Assert.True(view.Joy.activeSelf);
+        Assert.False(view.Fix_Joy.activeSelf);
+        Host.LoadScene(3, "Model_Type1");
+        Scene.Common(false);
+        Host.Step();
+        Timer.timeSpend = 50;
+        Click(View_manger.Instace.Exit_Yes);
+        Assert.Equal(0, Timer.timeSpend);
+        Assert.Equal(0, Host.RequestedScene);
+    }
+}
