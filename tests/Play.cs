@@ -87,6 +87,7 @@ public abstract class Play
             story.paiz_Ctrl = Scene.Fill(Scene.Add<Paizu_Ctrl>("Paizu", story.transform));
             take.shoeTake_s[i] = story.gameObject;
         }
+        take.Close_button.SetActive(false);
         View_manger.Instace.Take_Panel = panel;
         return Scene.Fill(take);
     }

@@ -1,0 +1,292 @@
+using System;
+using System.Linq;
+using System.Net;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+/// <summary>
+/// Jobs 12 to 23: the town (scene 0) and the small parts.
+/// </summary>
+public class TownTests : Play
+{
+    static GameObject Character(string name, Vector3 position)
+    {
+        GameObject go = Box(name, position, "MainCtiy", true);
+        return go;
+    }
+
+    [Fact]
+    public void Zones_and_characters_set_their_flags_and_show_their_prompts()
+    {
+        Scene.Town();
+        Transform knight = Player.Instace.transform;
+        Character("国王", new Vector3(10, 0, 0));
+        Character("城堡骑士", new Vector3(20, 0, 0));
+        Character("牧师神父", new Vector3(30, 0, 0));
+        ranking board = Scene.Fill(Scene.Zone<ranking>("排行榜", new Vector3(40, 0, 0)));
+        board.ups = new[] { Scene.Obj("up") };
+        Scene.Fill(Scene.Zone<ranking>("公告板", new Vector3(50, 0, 0)));
+        ranking cellar = Scene.Fill(Scene.Zone<ranking>("地窖", new Vector3(60, 0, 0)));
+        Scene.Zone<Baoxiang>("宝箱", new Vector3(70, 0, 0));
+        ranking start = UnityEngine.Object.FindObjectOfType<ranking>();
+        Host.Step();
+        Func<bool>[] flags =
+        {
+            () => Player_main_Ctiy.Now_Take && Figure.Takeing, () => Player_main_Ctiy.CBqs, () => Player_main_Ctiy.mushi,
+            () => ranking.NowRanking, () => ranking.NowGonggao, () => cellar.dijiaoText.text != "", () => Baoxiang.startKey
+        };
+        for (int i = 0; i < flags.Length; i++)
+        {
+            knight.position = new Vector3(10 * (i + 1), 0, 0);
+            Run(0.6f);
+            Assert.True(flags[i]());
+            if (i == 3)
+            {
+                Assert.Equal(1.7485f, board.ups[0].transform.localScale.y, 3);
+            }
+            if (i == 5)
+            {
+                Assert.Equal("你好像发现了一个秘密入口哦,在第20层可以得到钥匙哦", cellar.dijiaoText.text);
+            }
+            knight.position = new Vector3(10 * (i + 1) + 5, 0, 0);
+            Run(0.6f);
+            Assert.False(flags[i]());
+        }
+        knight.position = new Vector3(3, 0, 0);
+        Run(0.6f);
+        Assert.True(ranking.NowStart);
+        Assert.Equal(0.8f, start.text_Tishi.color.a, 3);
+        knight.position = Vector3.zero;
+        Run(0.1f);
+        Assert.False(ranking.NowStart);
+        Assert.Equal(0, start.text_Tishi.color.a);
+    }
+
+    [Fact]
+    public void King_tells_a_short_story_or_offers_a_long_one_typed_line_by_line()
+    {
+        Scene.Town();
+        Take take = TakePanel();
+        Host.Step();
+        Player_main_Ctiy.Now_Take = true;
+        bool offered = false, told = false;
+        for (int i = 0; i < 10 && !(offered && told); i++)
+        {
+            Click(View_manger.Instace.Att_button);
+            Assert.Equal("失落的国王", take.Name.text);
+            Assert.False(View_manger.Instace.Att.activeSelf);
+            Run(1);
+            Take_Story story = take.shoeTake_s[0].GetComponent<Take_Story>();
+            if (take.shoeTake_s[0].activeSelf)
+            {
+                offered = true;
+                Assert.Equal("愿意听我讲个故事吗?", story.tile_Text.text);
+                take.Close_button.SetActive(false);
+                Click(story.Yes_button);
+                Run(0.6f);
+                Assert.NotEqual("", take.Mess.text);
+                Assert.False(take.Close_button.activeSelf);
+                Run(30);
+                Assert.True(take.Close_button.activeSelf);
+            }
+            else
+            {
+                told = true;
+                Assert.NotEqual("", take.Mess.text);
+                Assert.True(take.ALL_Close.gameObject.activeSelf);
+            }
+            take.shoeTake_s[0].SetActive(false);
+            Click(take.Close_button.GetComponent<Button>());
+            Assert.True(Take.closeing);
+            Run(1.1f);
+            Assert.False(Take.closeing);
+            Assert.Equal(Vector3.zero, take.transform.localScale);
+            Assert.True(View_manger.Instace.Att.activeSelf);
+        }
+        Assert.True(offered && told);
+        Click(take.ALL_Close);
+        Run(0.6f);
+        Assert.Equal(Vector3.zero, take.Total_Panel.transform.localScale);
+    }
+
+    static Buy_Card Shop()
+    {
+        Buy_Card shop = Scene.Add<Buy_Card>("Shop");
+        shop.buying = Scene.Add<Buying>("Buying");
+        shop.buying.buy_Card = shop;
+        Scene.Fill(shop.buying);
+        Scene.Fill(shop);
+        Scene.Fill(shop.Get_Ad_Totast.AddComponent<AD_Get_Gold>());
+        Cards_Main_manger collection = Scene.Add<Cards_Main_manger>("Collection");
+        collection.Card_images = Enumerable.Range(0, 19).Select(i => Scene.Add<Image>("card" + i, collection.transform)).ToArray();
+        return shop;
+    }
+
+    [Fact]
+    public void Knight_opens_the_shop_and_a_normal_pack_is_bought_and_revealed()
+    {
+        Scene.Town();
+        Take take = TakePanel();
+        Buy_Card shop = Shop();
+        Host.Step();
+        Run(1.1f);
+        Player_main_Ctiy.CBqs = true;
+        Click(View_manger.Instace.Att_button);
+        Run(0.6f);
+        Take_Story story = take.shoeTake_s[1].GetComponent<Take_Story>();
+        Assert.Equal("Hi,有什么需要我帮助的", story.tile_Text.text);
+        Assert.Equal(0.37f, View_manger.Instace.Ad_Gameee.transform.localScale.x, 3);
+        Click(story.Yes_button);
+        Assert.True(story.paiz_Ctrl.gameObject.activeSelf);
+        Click(take.Buy_card);
+        Scane_Mess.Instate.Gold = 150;
+        Click(shop.Buy);
+        Assert.Equal(50, Save.Instance.load_Data_Gold());
+        Card_Ctrl card = Scane_Mess.Instate.card_type_list.Single().card_type;
+        Assert.Equal(Card_Manger.Instance.Get_Card_enum(card).Cards_Name, shop.buying.Card_Name.text);
+        Click(shop.Buy);
+        Run(0.6f);
+        Assert.Equal("金币不足", shop.NoNoNo.text);
+        Run(1);
+        Assert.False(shop.Buying);
+        Assert.Equal(new[] { "普通", "稀有", "史诗" }[Card_Manger.Instance.Get_Card_Quality(card)], shop.Quilly_Text.text);
+        UnityEngine.Object collection = UnityEngine.Object.FindObjectOfType<Cards_Main_manger>();
+        Image[] images = ((Cards_Main_manger)collection).Card_images;
+        Assert.Equal(Color.white, images[(int)card - 1].color);
+        Assert.NotEqual(Color.white, images[card == Card_Ctrl.Att_Card ? 1 : 0].color);
+        Click(shop.Close);
+        Run(0.4f);
+        Assert.Equal(Vector3.zero, shop.transform.localScale);
+    }
+
+    [Fact]
+    public void Knight_shop_refunds_a_duplicate_into_the_gold_shown_and_kept()
+    {
+        Scene.Town();
+        Buy_Card shop = Shop();
+        Host.Step();
+        Run(1.1f);
+        foreach (Card_Ctrl card in Enum.GetValues(typeof(Card_Ctrl)))
+        {
+            Scane_Mess.Instate.card_type_list.Add(new Cards_Type { card_type = card });
+        }
+        Scane_Mess.Instate.Gold = 200;
+        int gold = 200;
+        for (int i = 0; i < 2; i++)
+        {
+            Click(shop.Buy);
+            Run(1.4f);
+            Assert.True(shop.Respeor.activeSelf);
+            gold += int.Parse(shop.Re_Add_Text.text) - 100;
+            Assert.Equal(gold, Scane_Mess.Instate.Gold);
+            Assert.Equal(gold, Save.Instance.load_Data_Gold());
+        }
+    }
+
+    [Fact]
+    public void Knight_shop_pack_arrows_and_the_rare_and_epic_packs()
+    {
+        Scene.Town();
+        Buy_Card shop = Shop();
+        Host.Step();
+        Run(1.1f);
+        Click(shop.Right);
+        Assert.Equal("史诗卡包", shop.Card_Type.text);
+        Assert.False(shop.Right.gameObject.activeSelf);
+        Scane_Mess.Instate.Gold = 599;
+        Click(shop.Buy);
+        Run(0.4f);
+        Assert.Equal("金币不足", shop.NoNoNo.text);
+        Scane_Mess.Instate.Gold = 600;
+        Click(shop.Buy);
+        Assert.Equal(0, Scane_Mess.Instate.Gold);
+        Assert.Single(Scane_Mess.Instate.card_type_list);
+        Click(shop.Left);
+        Assert.Equal("普通卡包", shop.Card_Type.text);
+        Click(shop.Left);
+        Assert.Equal("稀有卡包", shop.Card_Type.text);
+        Assert.Equal(Buy_Card.Card_Type_buy.rare, shop.Buy_type);
+        Run(1.4f);
+        Scane_Mess.Instate.Gold = 300;
+        Click(shop.Buy);
+        Assert.Equal(0, Save.Instance.load_Data_Gold());
+        Assert.Equal(2, Scane_Mess.Instate.card_type_list.Count);
+    }
+
+    [Fact]
+    public void Priest_raises_max_health_for_555_gold_up_to_its_limits()
+    {
+        Scene.Town();
+        Take take = TakePanel();
+        Host.Step();
+        Player_main_Ctiy.mushi = true;
+        Click(View_manger.Instace.Att_button);
+        Take_Story story = take.shoeTake_s[2].GetComponent<Take_Story>();
+        Assert.Equal("进行救赎", story.Yes.text);
+        Scane_Mess.Instate.Gold = 554;
+        Click(story.Yes_button);
+        Assert.Equal("确定", story.Yes.text);
+        Assert.Same(story.HP[3], story.xsHp.sprite);
+        Run(0.6f);
+        Click(story.Yes_button);
+        Run(0.6f);
+        Assert.Equal("你的金币不够哦", story.tile_Text.text);
+        Scane_Mess.Instate.Gold = 600;
+        Click(story.Yes_button);
+        Assert.Equal("4", Save.Instance.load_maxHp());
+        Assert.Equal(45, Save.Instance.load_Data_Gold());
+        Run(0.9f);
+        Assert.Equal("祈祷完成,你的血量上限+1", story.tile_Text.text);
+        Assert.True(Take.closeing);
+        Save.Instance.save_MaxHp(7);
+        story.chongzhiMushi();
+        Click(story.Yes_button);
+        Run(0.6f);
+        Assert.Equal("你已经是最大血量上限了", story.tile_Text.text);
+        Click(story.No_button);
+        Run(0.6f);
+        Assert.False(story.gameObject.activeSelf);
+    }
+
+    [Fact]
+    public void Ranking_board_lists_the_server_scores_with_the_players_own()
+    {
+        Server();
+        HTTP.Post("http://203.0.113.10:80/Updata_Myself_Rank", new System.Collections.Generic.Dictionary<string, string> { { "name", "甲" }, { "score", "900000" } });
+        HTTP.Post("http://203.0.113.10:80/Updata_Myself_Rank", new System.Collections.Generic.Dictionary<string, string> { { "name", "乙" }, { "score", "800000" } });
+        HTTP.Post("http://203.0.113.10:80/Updata_Myself_Rank", new System.Collections.Generic.Dictionary<string, string> { { "name", "乙" }, { "score", "5" } });
+        Scene.Town();
+        Save.Instance.Save_Data_Max(77);
+        View_manger view = View_manger.Instace;
+        RankingManger board = Scene.Add<RankingManger>("Ranking");
+        board.games = Enumerable.Range(0, 30).Select(i => Scene.Obj("row" + i, board.transform)).ToArray();
+        foreach (GameObject row in board.games)
+        {
+            Scene.Add<Text>("排名", row.transform);
+            Scene.Add<Text>("名字", row.transform);
+            Scene.Add<Text>("分数", row.transform);
+        }
+        Scene.Fill(board);
+        view.Ranking_Panel = board.gameObject;
+        Host.Step();
+        System.Threading.Thread.Sleep(1000);
+        ranking.NowRanking = true;
+        Click(view.Att_button);
+        Run(2.1f);
+        Text[] first = board.games[0].GetComponentsInChildren(), second = board.games[1].GetComponentsInChildren();
+        Assert.Equal(new[] { "1", "甲", "900000" }, first.Select(t => t.text));
+        Assert.Equal(new[] { "2", "乙", "800000" }, second.Select(t => t.text));
+        Assert.Equal(Scane_Mess.Instate.Name, board.MyName.text);
+        Assert.Equal("77", board.Mysoce.text);
+        Click(board.off);
+        Run(0.5f);
+        Assert.False(board.gameObject.activeSelf);
+    }
+}
+
+static class Rows
+{
+    public static Text[] GetComponentsInChildren(this GameObject row) =>
+        Enumerable.Range(0, row.transform.childCount).Select(i => row.transform.GetChild(i).GetComponent<Text>()).ToArray();
+}
