@@ -290,3 +290,276 @@ static class Rows
     public static Text[] GetComponentsInChildren(this GameObject row) =>
         Enumerable.Range(0, row.transform.childCount).Select(i => row.transform.GetChild(i).GetComponent<Text>()).ToArray();
 }
+
+public class TownTests2 : Play
+{
+    [Fact]
+    public void Notice_board_pages_through_the_servers_notices()
+    {
+        Server();
+        Scene.Town();
+        GongGao board = Scene.Fill(Scene.Add<GongGao>("GG"));
+        View_manger.Instace.GG_Panel = board.gameObject;
+        Host.Step();
+        ranking.NowGonggao = true;
+        Click(View_manger.Instace.Att_button);
+        Run(0.7f);
+        Assert.Equal(6.97f, board.transform.localScale.x, 3);
+        Assert.Equal("欢迎来到城堡", board.titletext.text);
+        Assert.Equal("下一页（1/3)", board.buttontext.text);
+        board.nextYm();
+        Assert.Equal("排行榜", board.titletext.text);
+        Assert.Equal("下一页（2/3)", board.buttontext.text);
+        board.nextYm();
+        board.nextYm();
+        Assert.Equal("欢迎来到城堡", board.titletext.text);
+        board.GG_Close();
+        Run(0.6f);
+        Assert.Equal(Vector3.zero, board.transform.localScale);
+        Assert.True(View_manger.Instace.Att.activeSelf);
+    }
+
+    [Fact]
+    public void Redeem_code_is_refused_by_the_server_and_adds_no_gold()
+    {
+        Server();
+        Kami chest = Scene.Fill(Scene.Add<Kami>("Kami"));
+        Host.Step();
+        Scane_Mess.Instate.Gold = 10;
+        chest.inputField.text = "GOLD-1000";
+        Click(chest.duihuanButton);
+        Run(0.6f);
+        Assert.Equal("卡密错误", chest.tipText.text);
+        Assert.Equal(10, Scane_Mess.Instate.Gold);
+        Environment.SetEnvironmentVariable("GAME_SERVER", "http://127.0.0.1:9");
+        Assert.Throws<WebException>(() => HTTP.GetHttpResponse("http://203.0.113.10/getkamibykey?key=x"));
+        chest.tipText.text = "";
+        Click(chest.duihuanButton);
+        Run(0.6f);
+        Assert.Equal("卡密错误", chest.tipText.text);
+        Assert.Empty(Host.Errors);
+        Click(chest.colseButton);
+        Run(0.6f);
+        Assert.Equal(Vector3.zero, chest.transform.localScale);
+    }
+
+    [Fact]
+    public void Start_panel_starts_a_new_run_opens_the_initial_cards_and_closes()
+    {
+        Scene.Town();
+        Host.Step();
+        View_manger view = View_manger.Instace;
+        Start_Panel panel = view.Start_Panel.GetComponent<Start_Panel>();
+        ranking.NowStart = true;
+        Click(view.Att_button);
+        Run(0.5f);
+        Assert.True(panel.gameObject.activeSelf);
+        Assert.Equal(1, panel.images[0].color.a);
+        Click(panel.Initial);
+        Assert.True(panel.init_card.gameObject.activeSelf);
+        Click(panel.Close_button);
+        Run(0.6f);
+        Assert.False(panel.gameObject.activeSelf);
+        Assert.True(view.Att.activeSelf);
+        view.Start_Panel.SetActive(true);
+        Host.Step();
+        Scane_Mess.Instate.isLoad = true;
+        Click(panel.Start_Game);
+        Run(0.2f);
+        Assert.Null(Host.RequestedScene);
+        Run(0.2f);
+        Assert.Equal(1, Host.RequestedScene);
+        Assert.False(Scane_Mess.Instate.isLoad);
+    }
+
+    [Fact]
+    public void Start_panel_offers_to_continue_a_saved_run()
+    {
+        PlayerPrefs.SetString("Now_Level", "5");
+        Scene.Town();
+        Host.Step();
+        View_manger view = View_manger.Instace;
+        view.Load_Save.SetActive(false);
+        ranking.NowStart = true;
+        Click(view.Att_button);
+        Assert.True(view.Load_Save.activeSelf);
+        Assert.False(view.Start_Panel.activeSelf);
+    }
+
+    [Fact]
+    public void Cellar_with_the_key_shows_the_best_time_and_starts_scene_3()
+    {
+        PlayerPrefs.SetInt("Key", 1);
+        Save.Instance.save_Model_Max_time(3725.5f);
+        Scene.Town();
+        ranking cellar = Scene.Fill(Scene.Zone<ranking>("地窖", new Vector3(-3, 0, 0)));
+        SpecialStartPanel panel = Scene.Fill(Scene.Add<SpecialStartPanel>("Model"));
+        View_manger.Instace.Model_Panel = panel.gameObject;
+        panel.gameObject.SetActive(false);
+        Player.Instace.transform.position = new Vector3(-3, 0, 0);
+        Run(0.7f);
+        Assert.True(ranking.Dijiao);
+        Assert.Equal(1, cellar.Di_jiaoKey_text.color.a, 3);
+        Click(View_manger.Instace.Att_button);
+        Run(0.4f);
+        Assert.Equal("01:02:05", panel.Max_time.text);
+        Click(panel.startGameBut);
+        Assert.Equal(3, Host.RequestedScene);
+        Assert.False(ranking.Dijiao);
+    }
+
+    [Fact]
+    public void Special_mode_counts_the_time_and_keeps_the_best()
+    {
+        Host.LoadScene(3, "Model_Type1");
+        Scene.Common(false);
+        Scene.Add<Timer>("Timer");
+        End_Total end = Scene.Fill(Scene.Add<End_Total>("End_Total"));
+        Save.Instance.save_Model_Max_time(100);
+        Host.Step();
+        Run(2);
+        Assert.InRange(Timer.timeSpend, 1.99f, 2.1f);
+        end.Start_end();
+        Assert.Equal(100, Save.Instance.load_Model_Max_time());
+        Timer.timeSpend = 101;
+        end.Start_end();
+        Assert.Equal(101, Save.Instance.load_Model_Max_time());
+        Assert.Equal("00:01:41", end.Time_text.text);
+    }
+
+    [Fact]
+    public void Sound_button_mutes_and_unmutes_and_the_choice_is_kept()
+    {
+        Scene.Town();
+        Host.Step();
+        View_manger view = View_manger.Instace;
+        view.zt.SetActive(false);
+        Click(view.Music_button);
+        Assert.True(Music_Ctrl.music.audioSource.mute);
+        Assert.True(view.zt.activeSelf);
+        Assert.Equal("0", Save.Instance.load_Data_Music());
+        Game_Manger.game_Manger.Player_Att();
+        Assert.Empty(Music_Ctrl.music.audioSource.played);
+        Baoxiang.startKey = true;
+        Click(view.Music_button);
+        Run(0.6f);
+        Assert.True(Music_Ctrl.music.audioSource.mute);
+        Assert.Equal(0.5f, view.kamiPanel.transform.localScale.x, 3);
+        Baoxiang.startKey = false;
+        Scene.Town();
+        Host.Step();
+        Assert.True(Music_Ctrl.music.audioSource.mute);
+        Click(View_manger.Instace.Music_button);
+        Assert.False(Music_Ctrl.music.audioSource.mute);
+        Assert.Equal("1", Save.Instance.load_Data_Music());
+    }
+
+    [Fact]
+    public void Ads_every_callback_asks_for_the_next_and_the_activity_shows_the_red_packet()
+    {
+        Scene.Town();
+        Buy_Card shop = Scene.Fill(Scene.Add<Buy_Card>("Shop"));
+        Scene.Fill(shop.Get_Ad_Totast.AddComponent<AD_Get_Gold>());
+        Host.Step();
+        AnyThinkAds.Api.ATRewardedVideo ads = AnyThinkAds.Api.ATRewardedVideo.Instance;
+        Assert.Same(shop, ads.Listener);
+        Assert.Single(ads.Requests);
+        ads.Listener.onRewardedVideoAdLoaded("p");
+        ads.Listener.onRewardedVideoAdLoadFail("p", "1", "no fill");
+        ads.Listener.onRewardedVideoAdPlayClosed("p", false, new AnyThinkAds.Api.ATCallbackInfo());
+        Assert.Equal(4, ads.Requests.Count);
+        Scene.Add<Ads>("Ads").Ads_Show();
+        Assert.Equal(new[] { "ShowRedPacket" }, AndroidJavaObject.Calls);
+        Click(shop.ViodeAD);
+        Run(0.4f);
+        Assert.Equal(0.2686875f, shop.Get_Ad_Totast.transform.localScale.x, 4);
+        Assert.Equal("今日广告金币可领取", shop.Get_Ad_Totast.GetComponent<AD_Get_Gold>().Time_text.text);
+        PlayerPrefs.SetString("ADTime", DateTime.Now.ToShortDateString());
+        Click(shop.ViodeAD);
+        Assert.Equal("今日广告金币已领取，明天再来", shop.Get_Ad_Totast.GetComponent<AD_Get_Gold>().Time_text.text);
+    }
+
+    [Fact]
+    public void Small_parts_bubble_fades_hiding_tutorial_and_gold_cheat()
+    {
+        Scene.Town();
+        small_Take bubble = Scene.Fill(Scene.Add<small_Take>("bubble"));
+        bubble.Take.transform.localScale = new Vector3(0, 1, 1);
+        log logo = Scene.Fill(Scene.Add<log>("log"));
+        Scene.Add<Text>("line", logo.game.transform);
+        logo.Game.SetActive(false);
+        SLM_Z slm = Scene.Obj("slm", null, typeof(SpriteRenderer)).AddComponent<SLM_Z>();
+        slm.GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, 0);
+        Teaching_Take teaching = Scene.Fill(Scene.Add<Teaching_Take>("teaching"));
+        Teach teach = Scene.Add<Teach>("teach");
+        Scene.Add<test>("test");
+        Host.Step();
+        Assert.Equal(20000, Scane_Mess.Instate.Gold);
+        bubble.Take_Smting(new[] { "你好", "再见" });
+        logo.DoThis();
+        teach.Do_Die();
+        Run(0.8f);
+        Assert.Equal(0.0189f, bubble.Take.transform.localScale.x, 4);
+        Assert.Equal("你好", bubble.text.text);
+        Assert.Equal("敌人被消灭了，它们倒下时可能掉落卡牌", teaching.text.text);
+        Run(0.5f);
+        Assert.True(logo.Game.activeSelf);
+        Assert.Equal(1, slm.GetComponent<SpriteRenderer>().color.a);
+        Run(1.6f);
+        Assert.Equal("再见", bubble.text.text);
+        Run(2.3f);
+        Assert.Equal(0, bubble.Take.transform.localScale.x);
+        Paizu_Ctrl pack = Scene.Fill(Scene.Add<Paizu_Ctrl>("paizu"));
+        pack.images = new[] { Scene.Add<Image>("img", pack.transform) };
+        Host.Step();
+        pack.Open(1);
+        Run(0.5f);
+        Assert.Equal(1, Paizu_Ctrl.Type);
+        Click(pack.close);
+        Run(0.5f);
+        Assert.True(pack.gameObject.activeSelf);
+        Run(0.2f);
+        Assert.False(pack.gameObject.activeSelf);
+        Scene.Add<Amend_false>("a").End_false();
+        Scene.Add<end_animtor>("e").Set_false();
+        Assert.DoesNotContain(Host.Named("a").Concat(Host.Named("e")), o => o.activeSelf);
+    }
+
+    [Fact]
+    public void Small_parts_the_town_venoms_death_gives_the_next_lesson()
+    {
+        Scene.Run();
+        Teaching_Take teaching = Scene.Fill(Scene.Add<Teaching_Take>("teaching"));
+        venom v = Scene.Venom(new Vector3(5, 5, 0));
+        v.Is_Main_Ctiy = true;
+        v.type = 1;
+        Host.Step();
+        v.Injurd(3, false);
+        Run(0.6f);
+        Assert.Equal("做得好，现在去开始你的冒险吧", teaching.text.text);
+        Assert.Empty(Card_Manger.Instance.New_Cardslist);
+    }
+}
+
+public class SaveTests : Play
+{
+    [Fact]
+    public void Save_defaults_and_a_value_surviving_a_restart()
+    {
+        Save save = Save.Instance;
+        Assert.Equal(new[] { "1", "0", "0", "0", "3", "", "1" },
+            new[] { save.load_Joy_Static(), save.load_Data_Max(), save.load_jsEenyCount(), save.load_MaxCeng(), save.load_maxHp(), save.load_Data_ADTime(), save.load_Data_Music() });
+        Assert.False(save.load_Data_Key());
+        Assert.Null(save.load_Data_Now_Level());
+        Assert.Equal(0, save.load_Model_Max_time());
+        string name = Scane_Mess.Instate.Name;
+        Assert.False(string.IsNullOrEmpty(name));
+        save.Save_Data_Gold(321);
+        save.Save_Data(new System.Collections.Generic.List<Cards_Type> { new Cards_Type { card_type = Card_Ctrl.FaZhang } });
+        PlayerPrefs.Reload();
+        typeof(Scane_Mess).GetField("instate", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+        Assert.Equal(321, Scane_Mess.Instate.Gold);
+        Assert.Equal(Card_Ctrl.FaZhang, Scane_Mess.Instate.card_type_list.Single().card_type);
+        Assert.Equal(name, Scane_Mess.Instate.Name);
+    }
+}
