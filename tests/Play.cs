@@ -30,13 +30,13 @@ public abstract class Play
         Take.closeing = Baoxiang.startKey = false;
         Game_Manger.FixJoy = true;
         Timer.timeSpend = 0;
-        Environment.SetEnvironmentVariable("GAME_SERVER", server);
+        Server();
     }
 
     /// <summary>
-    /// Starts the server stand-in once, on a free port of this machine.
+    /// Starts the server stand-in once, on a free port of this machine, and points GAME_SERVER at it.
     /// </summary>
-    protected static string Server()
+    static void Server()
     {
         if (server == null)
         {
@@ -47,7 +47,6 @@ public abstract class Play
             GameServer.Start(server);
         }
         Environment.SetEnvironmentVariable("GAME_SERVER", server);
-        return server;
     }
 
     protected static void Click(Button button) => button.onClick.Invoke();

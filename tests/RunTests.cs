@@ -186,7 +186,6 @@ public class RunTests2 : Play
     [Fact]
     public void End_of_run_first_run_grants_the_health_card_and_posts_the_best_score()
     {
-        Server();
         Game_Manger gm = RunScene();
         Total.total.Emeny_num = 2;
         gm.End_Game();

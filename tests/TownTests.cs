@@ -252,7 +252,6 @@ public class TownTests : Play
     [Fact]
     public void Ranking_board_lists_the_server_scores_with_the_players_own()
     {
-        Server();
         HTTP.Post("http://203.0.113.10:80/Updata_Myself_Rank", new System.Collections.Generic.Dictionary<string, string> { { "name", "甲" }, { "score", "900000" } });
         HTTP.Post("http://203.0.113.10:80/Updata_Myself_Rank", new System.Collections.Generic.Dictionary<string, string> { { "name", "乙" }, { "score", "800000" } });
         HTTP.Post("http://203.0.113.10:80/Updata_Myself_Rank", new System.Collections.Generic.Dictionary<string, string> { { "name", "乙" }, { "score", "5" } });
@@ -296,7 +295,6 @@ public class TownTests2 : Play
     [Fact]
     public void Notice_board_pages_through_the_servers_notices()
     {
-        Server();
         Scene.Town();
         GongGao board = Scene.Fill(Scene.Add<GongGao>("GG"));
         View_manger.Instace.GG_Panel = board.gameObject;
@@ -322,7 +320,6 @@ public class TownTests2 : Play
     [Fact]
     public void Redeem_code_is_refused_by_the_server_and_adds_no_gold()
     {
-        Server();
         Kami chest = Scene.Fill(Scene.Add<Kami>("Kami"));
         Host.Step();
         Scane_Mess.Instate.Gold = 10;
