@@ -185,6 +185,28 @@ public class TownTests : Play
     }
 
     [Fact]
+    public void Knight_shop_normal_pack_odds_are_ninety_seven_three()
+    {
+        Scene.Town();
+        Buy_Card shop = Shop();
+        Host.Step();
+        Run(1.1f);
+        int[] count = new int[3];
+        Scane_Mess.Instate.Gold = 100 * 300;
+        for (int i = 0; i < 300; i++)
+        {
+            Scane_Mess.Instate.card_type_list.Clear();
+            Click(shop.Buy);
+            count[shop.Quall]++;
+            Run(1.4f);
+        }
+        Assert.Equal(0, Scane_Mess.Instate.Gold);
+        Assert.InRange(count[0], 255, 285);
+        Assert.InRange(count[1], 10, 35);
+        Assert.InRange(count[2], 2, 20);
+    }
+
+    [Fact]
     public void Knight_shop_pack_arrows_and_the_rare_and_epic_packs()
     {
         Scene.Town();
