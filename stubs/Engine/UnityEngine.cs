@@ -103,8 +103,6 @@ namespace UnityEngine
         public static Color gray => new Color(0.5f, 0.5f, 0.5f);
         public static Color red => new Color(1, 0, 0);
         public static Color green => new Color(0, 1, 0);
-        public static Color yellow => new Color(1, 0.92f, 0.016f);
-        public static Color magenta => new Color(1, 0, 1);
     }
 
     public static class Mathf
@@ -258,7 +256,6 @@ namespace UnityEngine
             foreach (Component c in components) if (c is T t) return t;
             return null;
         }
-        public Component GetComponent(Type type) => components.Find(type.IsInstanceOfType);
         public T[] GetComponents<T>() where T : class
         {
             List<T> list = new List<T>();
@@ -441,7 +438,6 @@ namespace UnityEngine
         public Collider2D collider;
         public Vector2 point;
         public float distance;
-        public Transform transform => collider?.transform;
         public static implicit operator bool(RaycastHit2D hit) => hit.collider != null;
     }
 
@@ -518,7 +514,6 @@ namespace UnityEngine
         /// <summary>Drops the values held in memory, so the next read comes from the file, as on a new start.</summary>
         public static void Reload() => values = null;
         public static void DeleteAll() { Values.Clear(); Write(); }
-        public static bool HasKey(string key) => Values.ContainsKey(key);
         public static void SetString(string key, string value) => Set(key, value);
         public static void SetInt(string key, int value) => Set(key, value.ToString());
         public static void SetFloat(string key, float value) => Set(key, value.ToString(System.Globalization.CultureInfo.InvariantCulture));
