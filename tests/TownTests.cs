@@ -110,8 +110,12 @@ public class TownTests : Play
         Assert.Equal(Vector3.zero, take.Total_Panel.transform.localScale);
     }
 
+    /// <summary>
+    /// The town with the shop, played until Game_Manger has sorted the cards by quality.
+    /// </summary>
     static Buy_Card Shop()
     {
+        Scene.Town();
         Buy_Card shop = Scene.Add<Buy_Card>("Shop");
         shop.buying = Scene.Add<Buying>("Buying");
         shop.buying.buy_Card = shop;
@@ -120,17 +124,17 @@ public class TownTests : Play
         Scene.Fill(shop.Get_Ad_Totast.AddComponent<AD_Get_Gold>());
         Cards_Main_manger collection = Scene.Add<Cards_Main_manger>("Collection");
         collection.Card_images = Enumerable.Range(0, 19).Select(i => Scene.Add<Image>("card" + i, collection.transform)).ToArray();
+        Host.Step();
+        Run(1.1f);
         return shop;
     }
 
     [Fact]
     public void Knight_opens_the_shop_and_a_normal_pack_is_bought_and_revealed()
     {
-        Scene.Town();
-        Take take = TakePanel();
         Buy_Card shop = Shop();
+        Take take = TakePanel();
         Host.Step();
-        Run(1.1f);
         Player_main_Ctiy.CBqs = true;
         Click(View_manger.Instace.Att_button);
         Run(0.6f);
@@ -163,10 +167,7 @@ public class TownTests : Play
     [Fact]
     public void Knight_shop_refunds_a_duplicate_into_the_gold_shown_and_kept()
     {
-        Scene.Town();
         Buy_Card shop = Shop();
-        Host.Step();
-        Run(1.1f);
         foreach (Card_Ctrl card in Enum.GetValues(typeof(Card_Ctrl)))
         {
             Scane_Mess.Instate.card_type_list.Add(new Cards_Type { card_type = card });
@@ -187,10 +188,7 @@ public class TownTests : Play
     [Fact]
     public void Knight_shop_normal_pack_odds_are_ninety_seven_three()
     {
-        Scene.Town();
         Buy_Card shop = Shop();
-        Host.Step();
-        Run(1.1f);
         int[] count = new int[3];
         Scane_Mess.Instate.Gold = 100 * 300;
         for (int i = 0; i < 300; i++)
@@ -209,10 +207,7 @@ public class TownTests : Play
     [Fact]
     public void Knight_shop_pack_arrows_and_the_rare_and_epic_packs()
     {
-        Scene.Town();
         Buy_Card shop = Shop();
-        Host.Step();
-        Run(1.1f);
         Click(shop.Right);
         Assert.Equal("史诗卡包", shop.Card_Type.text);
         Assert.False(shop.Right.gameObject.activeSelf);
