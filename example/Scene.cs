@@ -93,8 +93,8 @@ public static class Scene
     }
 
     /// <summary>
-    /// What both scenes hold: the knight, Game_Manger with both sticks, the HUD and buttons,
-    /// sound, time, the run's tally, the cards and the camera.
+    /// What both scenes hold: the knight, Game_Manger with both sticks (the same pair that the HUD
+    /// shows and hides), the HUD and buttons, sound, time, the run's tally, the cards and the camera.
     /// </summary>
     public static Game_Manger Common(bool town)
     {
@@ -128,6 +128,8 @@ public static class Scene
         Add<Image>("Aim", view.Bow_Att_Joy.transform);
         view.Bow_obj = Obj("Bow", player.transform, typeof(SpriteRenderer), typeof(Animator));
         view.Fazhang = Obj("Fazhang", player.transform, typeof(SpriteRenderer), typeof(Animator));
+        view.Joy = manager.joystick.gameObject;
+        view.Fix_Joy = manager.Fix_joy.gameObject;
         Fill(view);
         return manager;
     }
@@ -159,6 +161,9 @@ public static class Scene
         view.Start_Panel.GetComponent<Start_Panel>().init_card = Fill(Add<Init_Cards>("Init_Cards"));
         ranking zone = Zone<ranking>("开始", new Vector3(3, 0, 0));
         Fill(zone);
+        // The prompt starts hidden.
+        zone.kaisimage.color = new Color(1, 1, 1, 0);
+        zone.text_Tishi.color = new Color(1, 1, 1, 0);
         return manager;
     }
 
@@ -175,12 +180,13 @@ public static class Scene
 
     /// <summary>
     /// Scene 1: a run, with a venom right of the knight and one above it that moves between the
-    /// relocation points.
+    /// relocation points, and the ladder left of the knight, hidden until a boss dies.
     /// </summary>
     public static venom[] Run()
     {
         Host.LoadScene(1, "Game");
         Common(false);
+        Fill(Zone<GO_Next>("GO_Next", new Vector3(-3, 0, 0))).Tizi.SetActive(false);
         GameObject points = Obj("毒液移动点选择");
         points.transform.position = new Vector3(1, 0, 0);
         Children(points.transform, "point", 2, new Vector3(0, 1.5f, 0));

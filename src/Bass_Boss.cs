@@ -46,7 +46,7 @@ public class Bass_Boss : MonoBehaviour,Enemy
 
         // Both gates come before the timer, so attack time does not count toward the next 3-second
         // cycle.
-        if(Atting)
+        if(Atting||isDie)
         {
             return;
         }
@@ -140,6 +140,7 @@ public class Bass_Boss : MonoBehaviour,Enemy
     {
         Total.total.Emeny_num++;
         isDie = true;
+        StopAllCoroutines();
         GO_Next.Go_next.DoTizi_Boos(true);
         FindObjectOfType<TYXC_Dotake>().Show_Die();
         XueTiao.transform.parent.DOScaleX(0f, 0.5f);

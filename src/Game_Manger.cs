@@ -225,8 +225,8 @@ public class Game_Manger : MonoBehaviour
 
 
         // The keyboard handles at most one key per frame, in the order D, A, S, W, J, T, and T
-        // ends the run. It moves with Time.deltaTime, so Chronos time scaling on Player_TimeLine
-        // does not apply.
+        // ends the run once per press. It moves with Time.deltaTime, so Chronos time scaling on
+        // Player_TimeLine does not apply.
         if (Input.GetKey(KeyCode.D))
         {
             this.Player.transform.localScale = new Vector3(1, 1, 1);
@@ -249,7 +249,7 @@ public class Game_Manger : MonoBehaviour
         {
             Player_Att();
         }
-        else if(Input.GetKey(KeyCode.T))
+        else if(Input.GetKeyDown(KeyCode.T))
         {
             End_Game();
         }
@@ -387,9 +387,9 @@ public class Game_Manger : MonoBehaviour
                     }
                 }
 
-                // After Map2_Scane lowindex is 4, so there is nothing to fade out; at start it is
-                // 0. All three backgrounds fade to transparent over 0.5 s before the new one fades
-                // in.
+                // After Map2_Scane lowindex is 4 and no background is current; at start it is 0.
+                // All three backgrounds fade to transparent over 0.5 s before the new one fades
+                // in, after a Map2_Scane round too.
                 if (lowindex <= 2)
                 {
                     Scan = Scance[lowindex];
@@ -400,26 +400,26 @@ public class Game_Manger : MonoBehaviour
                             ta.GetComponent<SpriteRenderer>().DOFade(0, 0.5f);
                         }
                     }
-                    foreach (Transform ta in Scance[0].transform)
+                }
+                foreach (Transform ta in Scance[0].transform)
+                {
+                    if (ta.GetComponent<SpriteRenderer>() != null)
                     {
-                        if (ta.GetComponent<SpriteRenderer>() != null)
-                        {
-                            ta.GetComponent<SpriteRenderer>().DOFade(0, 0.5f);
-                        }
+                        ta.GetComponent<SpriteRenderer>().DOFade(0, 0.5f);
                     }
-                    foreach (Transform ta in Scance[1].transform)
+                }
+                foreach (Transform ta in Scance[1].transform)
+                {
+                    if (ta.GetComponent<SpriteRenderer>() != null)
                     {
-                        if (ta.GetComponent<SpriteRenderer>() != null)
-                        {
-                            ta.GetComponent<SpriteRenderer>().DOFade(0, 0.5f);
-                        }
+                        ta.GetComponent<SpriteRenderer>().DOFade(0, 0.5f);
                     }
-                    foreach (Transform ta in Scance[2].transform)
+                }
+                foreach (Transform ta in Scance[2].transform)
+                {
+                    if (ta.GetComponent<SpriteRenderer>() != null)
                     {
-                        if (ta.GetComponent<SpriteRenderer>() != null)
-                        {
-                            ta.GetComponent<SpriteRenderer>().DOFade(0, 0.5f);
-                        }
+                        ta.GetComponent<SpriteRenderer>().DOFade(0, 0.5f);
                     }
                 }
 
@@ -516,9 +516,9 @@ public class Game_Manger : MonoBehaviour
                         // and epic 2 in 10. Above 50, rare 4 in 10 and epic 6 in 10.
                         if (Now_Level <= 20)
                         {
-                         // Int Range excludes the max, so this picks 1 to Count - 1 and
-                         // GetCard_Ctrl(0) is never requested here.
-                         valu = UnityEngine.Random.Range(1, game_Manger.Card_all_list.Count);
+                         // Int Range excludes the max, so this picks 0 to Count - 2, the 19
+                         // cards that GetCard_Ctrl maps.
+                         valu = UnityEngine.Random.Range(0, game_Manger.Card_all_list.Count - 1);
                          value = GetCard_Ctrl(valu);
                         }
                         if (Now_Level > 20 && Now_Level <= 50)

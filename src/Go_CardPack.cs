@@ -54,6 +54,7 @@ public class Go_CardPack : MonoBehaviour
            
             Card_Manger.Instance.Beyond = false;
             Card_Manger.Instance.Bey_Card = null;
+            Card_Manger.Instance.New_Cardslist.Remove(this.gameObject);
             Image _image= Card_image.GetComponent<Image>();
             // Copies the material so the fade changes only this card, not every image sharing the
             // asset.

@@ -279,6 +279,7 @@ public class Player : MonoBehaviour {
             Time_manger.time_Manger.ShaLou=false;
             Time_manger.time_Manger.Time_Normal();
             Time_manger.time_Manger.Nor_mal_time=1;
+            Timelow_image.SetActive(false);
         }
     }
     

@@ -92,6 +92,10 @@ public class Save
     {
         return PlayerPrefs.GetInt("Key", 0) == 1;
     }
+    public void Save_Data_Key()
+    {
+        PlayerPrefs.SetInt("Key", 1);
+    }
 
     /// <summary>
     /// The floor of a saved run, or null when no run is saved.

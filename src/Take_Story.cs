@@ -193,8 +193,6 @@ public class Take_Story : MonoBehaviour
                 }
                 else
                 {
-                    // 确定花金币
-                    DoTake(3);
                     // 打开界面，首先获取当前状态，读取这里的的血量，根据这个里的的血量更改血量
                     jxjsPanel.gameObject.SetActive(true);
                     int HpLevel = int.Parse(Save.Instance.load_maxHp());
@@ -208,6 +206,8 @@ public class Take_Story : MonoBehaviour
                         xsHp.sprite = HP[HpLevel];
                     }
                     else {
+                        // 确定花金币
+                        DoTake(3);
                         Yes.text = "确定";
                         xsHp.sprite = HP[HpLevel];
                     }

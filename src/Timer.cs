@@ -1,7 +1,8 @@
+using Chronos;
 using UnityEngine;
 
 /// <summary>
-/// Counts the seconds of a special-mode run.
+/// Counts the seconds of a special-mode run; paused seconds do not count.
 /// </summary>
 public class Timer : MonoBehaviour
 {
@@ -9,6 +10,9 @@ public class Timer : MonoBehaviour
 
     void Update()
     {
-        timeSpend += Time.deltaTime;
+        if (Timeline.timeScale > 0)
+        {
+            timeSpend += Time.deltaTime;
+        }
     }
 }

@@ -231,9 +231,11 @@ public class RunTests2 : Play
         Assert.Equal(end.Re_text.text, quality == 1 ? "+100" : "+400");
         Assert.Equal(1000 + (quality == 1 ? 100 : 400) + 15, Scane_Mess.Instate.Gold);
         Assert.Equal(Scane_Mess.Instate.Gold, Save.Instance.load_Data_Gold());
-        // Floor 0: a chance of nothing, so the whole run gold is paid.
+        // Floor 0: a chance of nothing, so the whole run gold is paid, once for a key T held 5 frames.
         gm.Now_Level = 0;
-        gm.End_Game();
+        Host.Keys.Add(KeyCode.T);
+        Run(0.1f);
+        Host.Keys.Remove(KeyCode.T);
         Run(1.1f);
         Assert.Equal("+30", end.Add_text.text);
         Assert.Equal("", end.Re_text.text);
@@ -250,10 +252,20 @@ public class RunTests2 : Play
         gm.End_Game();
         Run(1.1f);
         Card_Ctrl won = Scane_Mess.Instate.card_type_list.Single().card_type;
-        Assert.NotEqual(Card_Ctrl.Att_Card, won);
         Assert.Equal(new[] { "普通", "稀有", "史诗" }[Card_Manger.Instance.Get_Card_Quality(won)], gm.End_Panel.GetComponent<Draw_card_Manger>().Quall_text.text);
         Assert.Equal(won, Save.Instance.load_Data().Single().card_type);
         Assert.Equal("20", Save.Instance.load_MaxCeng());
+        // Every card can be drawn, Att_Card too, and never the blank Noon.
+        var drawn = new System.Collections.Generic.HashSet<Card_Ctrl>();
+        for (int i = 0; i < 80; i++)
+        {
+            gm.End_Game();
+            Run(1.1f);
+            drawn.Add(Card_Manger.Instance.Card_All_Index.Single(c => c.image == gm.ZZcard.sprite).card);
+        }
+        Assert.Contains(Card_Ctrl.Att_Card, drawn);
+        Assert.DoesNotContain(Card_Ctrl.Noon, drawn);
+        Assert.DoesNotContain(Scane_Mess.Instate.card_type_list, c => c.card_type == Card_Ctrl.Noon);
     }
 
     static Move_Yinfu Note()
@@ -265,12 +277,11 @@ public class RunTests2 : Play
         return prefab.AddComponent<Move_Yinfu>();
     }
 
-    [Fact]
-    public void Enemies_bass_boss_chases_shoots_notes_and_its_death_shows_the_ladder()
+    /// <summary>
+    /// The bass boss right of the knight, with its notes, health bar and death line.
+    /// </summary>
+    internal static Bass_Boss Boss()
     {
-        RunScene();
-        GO_Next next = Scene.Fill(Scene.Add<GO_Next>("GO_Next"));
-        next.Tizi.SetActive(false);
         TYXC_Dotake take = Scene.Fill(Scene.Add<TYXC_Dotake>("TYXC"));
         take.Die_Take.SetActive(false);
         GameObject go = Scene.Obj("boss", null, typeof(SpriteRenderer), typeof(Animator), typeof(Timeline));
@@ -282,6 +293,17 @@ public class RunTests2 : Play
         GameObject bar = Scene.Obj("bar");
         boss.XueTiao = Scene.Obj("XueTiao", bar.transform);
         boss.Huanchong = Scene.Obj("Huanchong", bar.transform);
+        return boss;
+    }
+
+    [Fact]
+    public void Enemies_bass_boss_chases_shoots_notes_and_its_death_shows_the_ladder()
+    {
+        RunScene();
+        GO_Next next = GO_Next.Go_next;
+        Bass_Boss boss = Boss();
+        GameObject go = boss.gameObject, bar = boss.XueTiao.transform.parent.gameObject;
+        TYXC_Dotake take = UnityEngine.Object.FindObjectOfType<TYXC_Dotake>();
         Host.Step();
         Run(1);
         Assert.InRange(go.transform.position.x, 2.8f, 3.1f);
@@ -302,6 +324,13 @@ public class RunTests2 : Play
         Assert.True(take.Die_Take.activeSelf);
         Assert.Equal(0, bar.transform.localScale.x);
         Assert.Equal(1, Total.total.Emeny_num);
+        // A dead boss neither moves nor attacks.
+        Vector3 at = go.transform.position;
+        int notes = Host.Named("note(Clone)").Count;
+        boss.Can_Move();
+        Run(2.5f);
+        Assert.Equal(at, go.transform.position);
+        Assert.Equal(notes, Host.Named("note(Clone)").Count);
     }
 
     [Fact]
@@ -452,6 +481,7 @@ public class RunTests3 : Play
         Assert.False(cards.Beyond);
         Assert.False(cards.Bey_Panel.activeSelf);
         Assert.True(View_manger.Instace.Show_Card_out.gameObject.activeSelf);
+        Assert.Empty(cards.New_Cardslist);
         Run(1.1f);
         Assert.True(pack == null);
     }
@@ -473,13 +503,21 @@ public class RunTests3 : Play
     }
 
     [Fact]
-    public void Power_ups_giant_form_keeps_its_size_while_moving_and_hurts_by_contact()
+    public void Power_ups_a_picked_up_giant_card_played_with_the_button_keeps_its_size_and_hurts_by_contact()
     {
         venom[] venoms = Scene.Run();
         Game_Manger gm = Game_Manger.game_Manger;
         Host.Step();
         Player knight = Player.Instace;
-        knight.doTank(true);
+        Card_Manger cards = Card_Manger.Instance;
+        cards.Add_New_Card(venoms[1].gameObject, Card_Ctrl.Giant_tanks);
+        Run(1.1f);
+        Click(cards.Card_rool_out);
+        Assert.Empty(cards.Cards);
+        Assert.False(cards.Card_rool_out.gameObject.activeSelf);
+        // An empty hand plays nothing.
+        Click(cards.Card_rool_out);
+        Assert.Empty(Host.Errors);
         Run(1.1f);
         Assert.Equal(3, knight.transform.localScale.x);
         Assert.Equal("29", knight.TankeTime.text);
@@ -501,19 +539,22 @@ public class RunTests3 : Play
     {
         RunScene();
         Player knight = Player.Instace;
-        knight.doTime_Low();
+        Card_Manger cards = Card_Manger.Instance;
+        cards.Cards = new[] { Card_Ctrl.TimeLow, Card_Ctrl.TimeLow, Card_Ctrl.Nojurct, Card_Ctrl.Nojurct };
+        Click(cards.Card_rool_out);
         Run(10.3f);
-        knight.doTime_Low();
+        Click(cards.Card_rool_out);
         Assert.Equal("50", knight.Timelow_text.text);
         Assert.Equal(0.5f, Timeline.timeScale);
-        knight.doNoJury_Time_Low();
-        knight.doNoJury_Time_Low();
+        Click(cards.Card_rool_out);
+        Click(cards.Card_rool_out);
         Assert.Equal("60", knight.Nojury_Time.text);
         knight.Injurd(1);
         Assert.Equal(3, knight.Heath);
         Run(51.5f);
         Assert.Equal(1, Timeline.timeScale);
         Assert.False(Time_manger.time_Manger.ShaLou);
+        Assert.False(knight.Timelow_image.activeSelf);
         knight.Injurd(1);
         Assert.Equal(3, knight.Heath);
         Run(10);
@@ -528,19 +569,25 @@ public class RunTests3 : Play
         Game_Manger gm = RunScene();
         Player knight = Player.Instace;
         View_manger view = View_manger.Instace;
-        knight.NojuryThree();
+        Card_Manger cards = Card_Manger.Instance;
+        cards.Cards = new[] { Card_Ctrl.ChuanSong, Card_Ctrl.Protect, Card_Ctrl.Gold_Sword, Card_Ctrl.Bow, Card_Ctrl.FaZhang, Card_Ctrl.Iron_Axe };
+        Click(cards.Card_rool_out);
         Run(2.9f);
         knight.Injurd(1);
         Assert.Equal(3, knight.Heath);
         Run(0.2f);
         knight.Injurd(1);
         Assert.Equal(2, knight.Heath);
-        knight.Set_D(true);
+        Run(0.6f);
+        Click(cards.Card_rool_out);
         Assert.True(knight.Dun.activeSelf);
         Assert.True(gm.Now_Dun);
-        knight.Set_Weapon(2);
-        Assert.Same(knight.Weaspons[2], knight.weaspon_rand.sprite);
-        view.Set_Bow(true, Weaspon_Far_Type.Gong);
+        knight.Injurd(1);
+        Assert.Equal(2, knight.Heath);
+        Assert.Equal(0, knight.Dont_Injure_num);
+        Click(cards.Card_rool_out);
+        Assert.Same(knight.Weaspons[0], knight.weaspon_rand.sprite);
+        Click(cards.Card_rool_out);
         Assert.True(view.Bow_Att_Joy.activeSelf);
         Assert.False(view.Att_button.gameObject.activeSelf);
         view.Bow_Att_Joy.GetComponent<Joystick>().Horizontal = -1;
@@ -549,28 +596,98 @@ public class RunTests3 : Play
         Assert.Equal(-1, knight.transform.localScale.x);
         Assert.True(view.Bow_obj.GetComponent<SpriteRenderer>().flipX);
         Assert.True(view.Bow_obj.GetComponent<Animator>().GetBool("Att"));
-        view.Set_Bow(true, Weaspon_Far_Type.Fazhang);
+        Click(cards.Card_rool_out);
         Assert.True(view.Fazhang.activeSelf);
         Assert.False(view.Bow_obj.activeSelf);
         view.Bow_Att_Joy.GetComponent<Joystick>().Horizontal = 1;
         Host.Step();
         Assert.Equal(1, knight.transform.localScale.x);
         Assert.True(view.Fazhang.GetComponent<Animator>().GetBool("Att"));
-        knight.Set_Weapon(1);
+        Click(cards.Card_rool_out);
+        Assert.Same(knight.Weaspons[1], knight.weaspon_rand.sprite);
         Assert.False(view.Is_bow);
         Assert.True(view.Att_button.gameObject.activeSelf);
     }
 
     [Fact]
-    public void Scenery_changes_between_rounds_without_repeating_a_background()
+    public void Power_ups_attack_health_speed_target_all_enemies_and_next_floor_cards()
+    {
+        venom[] venoms = Scene.Run();
+        Game_Manger gm = Game_Manger.game_Manger;
+        Host.Step();
+        Player knight = Player.Instace;
+        View_manger view = View_manger.Instace;
+        Card_Manger cards = Card_Manger.Instance;
+        Scane_Mess.Instate.card_type_list.Add(new Cards_Type { card_type = Card_Ctrl.Flame });
+        cards.Cards = new[] { Card_Ctrl.Att_Card, Card_Ctrl.Att_Super, Card_Ctrl.Supplement, Card_Ctrl.Add_Heath_Card, Card_Ctrl.Add_Heath_Super,
+            Card_Ctrl.Speedup, Card_Ctrl.Flame, Card_Ctrl.cold, Card_Ctrl.Die_all, Card_Ctrl.Go_next };
+        Click(cards.Card_rool_out);
+        Click(cards.Card_rool_out);
+        Assert.Equal(4, gm.Att);
+        knight.Injurd(2);
+        Click(cards.Card_rool_out);
+        Assert.Equal("3", view.Heath.text);
+        Click(cards.Card_rool_out);
+        Click(cards.Card_rool_out);
+        Assert.Equal(6, knight.Heath);
+        Click(cards.Card_rool_out);
+        Assert.Equal(2, gm.Speed);
+        Assert.Equal(2, gm.NormSpeed);
+        Icon_Find marker = Box("marker", venoms[0].transform.position, trigger: true).AddComponent<Icon_Find>();
+        Scene.Fill(marker);
+        venoms[0].Heath = 20;
+        Host.Step();
+        Click(cards.Card_rool_out);
+        Click(cards.Card_rool_out);
+        Assert.Equal(12, venoms[0].Heath);
+        Click(cards.Card_rool_out);
+        Run(0.2f);
+        Assert.True(venoms[0] == null && venoms[1] == null);
+        Assert.Equal(2, Total.total.Emeny_num);
+        Click(cards.Card_rool_out);
+        Assert.Equal("1", view.Level.text);
+        Assert.Empty(cards.Cards);
+    }
+
+    [Fact]
+    public void Floors_the_dead_boss_ladder_climbs_with_new_scenery_and_floor_20_gives_the_key()
     {
         Game_Manger gm = RunScene();
-        GameObject last = null;
+        GO_Next next = GO_Next.Go_next;
+        Transform knight = gm.Player.transform;
+        knight.position = next.transform.position;
+        Run(0.1f);
+        Assert.Equal(0, gm.Now_Level);
+        knight.position = Vector3.zero;
+        GameObject last = gm.Scance[0];
         bool map2 = false, scance = false;
-        for (int i = 0; i < 30; i++)
+        for (int floor = 1; floor <= 30; floor++)
         {
-            gm.Game_Change_Scance();
+            if (floor == 1)
+            {
+                Bass_Boss boss = RunTests2.Boss();
+                Host.Step();
+                boss.Injurd(10, false);
+                Run(0.2f);
+                gm.Fix_joy.Horizontal = -1;
+                for (int i = 0; i < 200 && next.Tizi.activeSelf; i++)
+                {
+                    Host.Step();
+                }
+                gm.Fix_joy.Horizontal = 0;
+            }
+            else
+            {
+                // As the boss's death shows it.
+                next.DoTizi_Boos(true);
+                knight.position = next.transform.position;
+            }
             Run(0.6f);
+            Assert.Equal(floor.ToString(), View_manger.Instace.Level.text);
+            Assert.False(next.Tizi.activeSelf);
+            Assert.Equal(floor >= 20, Save.Instance.load_Data_Key());
+            knight.position = Vector3.zero;
+            Host.Step();
             if (gm.Map2_Scane.activeSelf)
             {
                 map2 = true;
@@ -582,11 +699,8 @@ public class RunTests3 : Play
             scance = true;
             Assert.NotSame(last, gm.Scan);
             Assert.True(gm.fool1.activeSelf && gm.xianzhi1.activeSelf);
-            Assert.Equal(1, gm.Scan.transform.GetChild(0).GetComponent<SpriteRenderer>().color.a);
-            if (last != null)
-            {
-                Assert.Equal(0, last.transform.GetChild(0).GetComponent<SpriteRenderer>().color.a);
-            }
+            // Only the new background shows, after a Map2 round too.
+            Assert.All(gm.Scance, back => Assert.Equal(back == gm.Scan ? 1 : 0, back.transform.GetChild(0).GetComponent<SpriteRenderer>().color.a));
             last = gm.Scan;
         }
         Assert.True(map2 && scance);
@@ -640,7 +754,7 @@ public class RunTests3 : Play
     [Fact]
     public void Pause_continue_save_exit_and_the_stick_type()
     {
-        RunScene();
+        Game_Manger gm = RunScene();
         View_manger view = View_manger.Instace;
         Click(view.Stop_Button);
         Assert.Equal(0, Timeline.timeScale);
@@ -656,6 +770,7 @@ public class RunTests3 : Play
         Assert.True(view.Save_Panel.activeSelf);
         Click(view.Main_button);
         Assert.True(view.Exit_Panel.activeSelf);
+        Assert.False(gm.Fix_joy.gameObject.activeSelf);
         Click(view.Exit_No);
         Assert.False(view.Exit_Panel.activeSelf);
         Assert.Equal(1, Timeline.timeScale);
@@ -668,8 +783,15 @@ public class RunTests3 : Play
         Scene.Common(false);
         Host.Step();
         Timer.timeSpend = 50;
+        Click(View_manger.Instace.Main_button);
         Click(View_manger.Instace.Exit_Yes);
         Assert.Equal(0, Timer.timeSpend);
         Assert.Equal(0, Host.RequestedScene);
+        // The town starts with its clocks running.
+        gm = Scene.Town();
+        Host.Step();
+        gm.joystick.Horizontal = 1;
+        Run(1);
+        Assert.InRange(gm.Player.transform.position.x, 0.95f, 1.05f);
     }
 }

@@ -31,6 +31,7 @@ public class TownTests : Play
         Scene.Zone<Baoxiang>("宝箱", new Vector3(70, 0, 0));
         ranking start = UnityEngine.Object.FindObjectOfType<ranking>();
         Host.Step();
+        Assert.Equal(0, start.text_Tishi.color.a);
         Func<bool>[] flags =
         {
             () => Player_main_Ctiy.Now_Take && Figure.Takeing, () => Player_main_Ctiy.CBqs, () => Player_main_Ctiy.mushi,
@@ -261,6 +262,12 @@ public class TownTests : Play
         Click(story.Yes_button);
         Run(0.6f);
         Assert.Equal("你已经是最大血量上限了", story.tile_Text.text);
+        Scane_Mess.Instate.Gold = 600;
+        Click(story.Yes_button);
+        Run(0.6f);
+        Assert.Equal("7", Save.Instance.load_maxHp());
+        Assert.Equal(45, Save.Instance.load_Data_Gold());
+        Assert.Empty(Host.Errors);
         Click(story.No_button);
         Run(0.6f);
         Assert.False(story.gameObject.activeSelf);
@@ -432,6 +439,9 @@ public class TownTests2 : Play
         Save.Instance.save_Model_Max_time(100);
         Host.Step();
         Run(2);
+        Click(View_manger.Instace.Stop_Button);
+        Run(2);
+        Click(View_manger.Instace.Stop_Button);
         Assert.InRange(Timer.timeSpend, 1.99f, 2.1f);
         end.Start_end();
         Assert.Equal(100, Save.Instance.load_Model_Max_time());

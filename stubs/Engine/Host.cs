@@ -19,6 +19,9 @@ namespace UnityEngine
 
         /// <summary>The keys held down.</summary>
         public static readonly HashSet<KeyCode> Keys = new HashSet<KeyCode>();
+        /// <summary>The keys first held on this frame.</summary>
+        internal static readonly HashSet<KeyCode> Down = new HashSet<KeyCode>();
+        static readonly HashSet<KeyCode> held = new HashSet<KeyCode>();
         /// <summary>The exceptions that callbacks threw.</summary>
         public static readonly List<Exception> Errors = new List<Exception>();
         public static int SceneIndex { get; private set; }
@@ -44,6 +47,7 @@ namespace UnityEngine
         {
             foreach (GameObject go in objects.ToArray()) if (!go.isPrefab && go.transform.parent == null) go.MarkDestroyed();
             Cleanup();
+            Chronos.Timeline.timeScale = 1;
             SceneIndex = index;
             SceneName = name;
             RequestedScene = null;
@@ -58,6 +62,8 @@ namespace UnityEngine
             later.Clear();
             touching.Clear();
             Keys.Clear();
+            held.Clear();
+            Down.Clear();
             Errors.Clear();
             AndroidJavaObject.Calls.Clear();
             Time.time = 0;
@@ -80,6 +86,11 @@ namespace UnityEngine
             frame++;
             Time.deltaTime = dt * Time.timeScale;
             Time.time += Time.deltaTime;
+            Down.Clear();
+            Down.UnionWith(Keys);
+            Down.ExceptWith(held);
+            held.Clear();
+            held.UnionWith(Keys);
             List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
             foreach (GameObject go in Live())
                 if (go.activeInHierarchy) behaviours.AddRange(go.GetComponents<MonoBehaviour>());

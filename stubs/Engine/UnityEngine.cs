@@ -134,6 +134,7 @@ namespace UnityEngine
     public static class Input
     {
         public static bool GetKey(KeyCode key) => Host.Keys.Contains(key);
+        public static bool GetKeyDown(KeyCode key) => Host.Down.Contains(key);
     }
 
     public static class Debug
@@ -191,6 +192,13 @@ namespace UnityEngine
             foreach (GameObject go in Host.Live())
                 if (go.activeInHierarchy && go.GetComponent<T>() is T t) return t;
             return null;
+        }
+        public static T[] FindObjectsOfType<T>() where T : Object
+        {
+            List<T> found = new List<T>();
+            foreach (GameObject go in Host.Live())
+                if (go.activeInHierarchy) found.AddRange(go.GetComponents<T>());
+            return found.ToArray();
         }
         public static T Instantiate<T>(T original) where T : Object => (T)Host.Copy(original, null);
         public static T Instantiate<T>(T original, Transform parent) where T : Object
