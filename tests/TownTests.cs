@@ -410,7 +410,7 @@ public class TownTests2 : Play
     [Fact]
     public void Cellar_with_the_key_shows_the_best_time_and_starts_scene_3()
     {
-        PlayerPrefs.SetInt("Key", 1);
+        Save.Instance.Save_Data_Key();
         Save.Instance.save_Model_Max_time(3725.5f);
         Scene.Town();
         ranking cellar = Scene.Fill(Scene.Zone<ranking>("地窖", new Vector3(-3, 0, 0)));
