@@ -387,20 +387,8 @@ public class Game_Manger : MonoBehaviour
                     }
                 }
 
-                // After Map2_Scane lowindex is 4 and no background is current; at start it is 0.
                 // All three backgrounds fade to transparent over 0.5 s before the new one fades
-                // in, after a Map2_Scane round too.
-                if (lowindex <= 2)
-                {
-                    Scan = Scance[lowindex];
-                    foreach (Transform ta in Scan.transform)
-                    {
-                        if (ta.GetComponent<SpriteRenderer>() != null)
-                        {
-                            ta.GetComponent<SpriteRenderer>().DOFade(0, 0.5f);
-                        }
-                    }
-                }
+                // in, after a Map2_Scane round (lowindex 4) too.
                 foreach (Transform ta in Scance[0].transform)
                 {
                     if (ta.GetComponent<SpriteRenderer>() != null)
@@ -423,8 +411,7 @@ public class Game_Manger : MonoBehaviour
                     }
                 }
 
-                // Stored so the next call can avoid repeating this background and knows what to
-                // fade out.
+                // Stored so the next call can avoid repeating this background.
                 lowindex = index;
                 Scan = Scance[lowindex];
                 foreach (Transform ta in Scan.transform)
@@ -453,7 +440,7 @@ public class Game_Manger : MonoBehaviour
             fool2.SetActive(true);
             Map2_Scane.SetActive(true);
             // 4 lies outside 0 to 2. It marks Map2_Scane as current, so the next switch skips the
-            // fade-out and the repeat check.
+            // repeat check.
             lowindex = 4;
         }
        
