@@ -61,9 +61,9 @@ public class venom : MonoBehaviour, Enemy
             return;
         if (Card_Manger.Instance.New_Cardslist.Count == 0)
         {
-            // There is a 1-in-10 chance of a drop, only when no new card is pending and Is_Model1
-            // is false.
-            if (!Game_Manger.game_Manger.Is_Model1 && UnityEngine.Random.Range(0, 10) < 1)
+            // There is a 1-in-10 chance of a drop, only when no new card is pending, Is_Model1
+            // is false and the collection holds a card.
+            if (!Game_Manger.game_Manger.Is_Model1 && Scane_Mess.Instate.card_type_list.Count > 0 && UnityEngine.Random.Range(0, 10) < 1)
             {
                 List<Cards_Type> list2 = Scane_Mess.Instate.card_type_list;
                 Card_Manger.Instance.Add_New_Card(this.gameObject, list2[UnityEngine.Random.Range(0, list2.Count)].card_type);

@@ -491,6 +491,14 @@ public class RunTests3 : Play
     {
         venom[] venoms = Scene.Run();
         Host.Step();
+        venoms[0].Heath = 100;
+        // A new player owns no card: nothing drops.
+        for (int i = 0; i < 60; i++)
+        {
+            venoms[0].Injurd(1, false);
+        }
+        Assert.Empty(Card_Manger.Instance.New_Cardslist);
+        Assert.Empty(Host.Errors);
         Scane_Mess.Instate.card_type_list.Add(new Cards_Type { card_type = Card_Ctrl.Flame });
         venoms[0].Heath = 100;
         for (int i = 0; i < 60; i++)
