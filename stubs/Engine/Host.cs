@@ -104,11 +104,14 @@ namespace UnityEngine
                 later.Remove(item);
                 if (item.owner is null || item.owner != null) Guard(item.action);
             }
-            foreach (Coroutine co in coroutines.ToArray())
+            // As in Unity, an object destroyed by a coroutine goes at the end of the frame, so its
+            // other coroutines that are due in this frame still run.
+            foreach (Coroutine co in coroutines.FindAll(c => c.owner != null))
             {
-                if (co.owner == null || !co.owner.gameObject.activeInHierarchy) coroutines.Remove(co);
+                if (!co.owner.destroyed && !co.owner.gameObject.activeInHierarchy) coroutines.Remove(co);
                 else if (co.waitUntil <= Time.time && co.frame < frame) Advance(co);
             }
+            coroutines.RemoveAll(co => co.owner == null);
             Triggers();
             Cleanup();
         }
