@@ -49,10 +49,10 @@ public class Boom : MonoBehaviour
             }
             else
             {
-                // For objects below the bomb the same vector is subtracted, so the upward bias
-                // points down.
-                collider.transform.DOMove(new Vector3(collider.transform.position.x -(-zhi.x + Vector3.up.x) * bei,
-                    collider.transform.position.y - (-zhi.y + Vector3.up.y) * bei, 0), 0.5f);
+                // For objects below the bomb the upward bias is subtracted, so it points down
+                // and the object is still pushed away.
+                collider.transform.DOMove(new Vector3(collider.transform.position.x + (-zhi.x - Vector3.up.x) * bei,
+                    collider.transform.position.y + (-zhi.y - Vector3.up.y) * bei, 0), 0.5f);
             }
 
             if (collider.CompareTag("Player"))

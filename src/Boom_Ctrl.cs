@@ -49,6 +49,6 @@ public class Boom_Ctrl : MonoBehaviour
     public void OnDrawGizmos()
     {
         // Editor-only outline used for placing the bomb.
-        Gizmos.DrawWireCube(transform.position, new Vector3(4, 4, 1));
+        Gizmos.DrawWireCube(transform.position, new Vector3(3.5f, 3.5f, 1));
     }
 }

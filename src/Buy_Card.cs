@@ -228,6 +228,8 @@ Gold += 420;
                     {
                         if (!Buying)
                         {
+                            Card_Ture.transform.DORotate(new Vector3(0, 0, 0), 0f);
+                            Card_Back.transform.DORotate(new Vector3(0, 0, 0), 0f);
                             Buying = true;
                             Scane_Mess.Instate.Gold -= 300;
                             Save.Instance.Save_Data_Gold(Scane_Mess.Instate.Gold);
@@ -251,6 +253,8 @@ Gold += 420;
                     {
                         if (!Buying)
                         {
+                            Card_Ture.transform.DORotate(new Vector3(0, 0, 0), 0f);
+                            Card_Back.transform.DORotate(new Vector3(0, 0, 0), 0f);
                             Buying = true;
                             Scane_Mess.Instate.Gold -= 600;
                             Save.Instance.Save_Data_Gold(Scane_Mess.Instate.Gold);
@@ -320,8 +324,8 @@ Gold += 420;
                     Re = true;
 
                     int Gold = Scane_Mess.Instate.Gold;
-// The refund for the first list is 60 whatever pack is bought.
-Gold += 60;
+// The refund goes by the card's quality, matching the label shown in Buying_Do.
+Gold += new[] { 60, 120, 420 }[Card_Manger.Instance.Get_Card_Quality(lo)];
                     Scane_Mess.Instate.Gold = Gold;
                     Save.Instance.Save_Data_Gold(Gold);
                 }
@@ -370,8 +374,8 @@ Gold += 60;
                     Re = true;
 
                     int Gold = Scane_Mess.Instate.Gold;
-// A duplicate from the second list refunds 120, and one from the third list refunds 420.
-Gold += 120;
+// The refund goes by the card's quality here too.
+Gold += new[] { 60, 120, 420 }[Card_Manger.Instance.Get_Card_Quality(lo)];
                     Scane_Mess.Instate.Gold = Gold;
                     Save.Instance.Save_Data_Gold(Gold);
                 }
@@ -401,7 +405,7 @@ Gold += 120;
                     Re = true;
 
                     int Gold = Scane_Mess.Instate.Gold;
-Gold += 420;
+Gold += new[] { 60, 120, 420 }[Card_Manger.Instance.Get_Card_Quality(lo)];
                     Scane_Mess.Instate.Gold = Gold;
                     Save.Instance.Save_Data_Gold(Gold);
                 }

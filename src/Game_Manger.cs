@@ -664,6 +664,9 @@ public class Game_Manger : MonoBehaviour
     /// </summary>
     public void Updata_max()
     {
+        dic = new Dictionary<string, string>();
+        dic.Add("name", Scane_Mess.Instate.Name);
+        dic.Add("score", Scane_Mess.Instate.MaxScore + "");
         try
         {
 

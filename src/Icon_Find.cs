@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using DG.Tweening;
 
@@ -10,6 +11,7 @@ public class Icon_Find : MonoBehaviour
     public GameObject target;
     public bool Find_emeny;
     public GameObject Add_Boold;
+    List<GameObject> inside = new List<GameObject>();
     private void OnTriggerEnter2D(Collider2D collision)
     {
         if (collision.tag.Equals("Emeny"))
@@ -17,17 +19,20 @@ public class Icon_Find : MonoBehaviour
             collision.GetComponent<SpriteRenderer>().material.SetFloat("_FlashAmount", 1);
             Find_emeny = true;
             target =collision.gameObject;
+            inside.Add(collision.gameObject);
         }
     }
 
     private void OnTriggerExit2D(Collider2D collision)
     {
-        // Any tagged exit clears target, even when another tagged enemy is still inside.
+        // A tagged exit clears target only when no other tagged enemy is still inside; else the
+        // last of those inside to enter is the target.
         if (collision.tag.Equals("Emeny"))
         {
             collision.GetComponent<SpriteRenderer>().material.SetFloat("_FlashAmount", 0);
-            Find_emeny = false;
-            target =null;
+            inside.Remove(collision.gameObject);
+            Find_emeny = inside.Count > 0;
+            target =Find_emeny ? inside[inside.Count - 1] : null;
         }
     }
     /// <summary>

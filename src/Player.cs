@@ -101,6 +101,8 @@ public class Player : MonoBehaviour {
     public bool WuDi;
  
     Coroutine c;
+
+    Coroutine tank_c;
     
     public  int Nojury_tinme;
 
@@ -242,11 +244,16 @@ public class Player : MonoBehaviour {
             Is_Tank=true;
             CanInjurd=false;
             GetComponent<BoxCollider2D>().isTrigger=true;
-            // Countdown restarts at 30; Time_Dount ticks it down once per second for 30 seconds.
+            // Countdown restarts at 30 and only one ticks; Time_Dount ticks it down once per
+            // second for 30 seconds.
+            if(tank_c!=null)
+            {
+                StopCoroutine(tank_c);
+            }
             tank_Time=30;
             Tanke_image.SetActive(true);
             TankeTime.text=tank_Time+"";
-            StartCoroutine(Time_Dount());
+            tank_c=StartCoroutine(Time_Dount());
         }else
         {
             transform.DOScale(new Vector3(1,1,1f),0.5f);

@@ -47,19 +47,26 @@ public class RankingManger : MonoBehaviour {
     public bool Is_Reard;
 
     public int index;
+
+    Thread slm;
     void Start () {       
         rank_list= new List<Rank_list>();
         off.onClick.AddListener(()=>{
             Hide_Ranking();
         });
         // The request runs on a worker thread so the main thread does not block; Load_PHB reads
-        // the result two seconds later.
-        Thread slm =new Thread(Get_rank);
+        // the result two seconds later, or as soon as the worker has finished if it is slower.
+        slm =new Thread(Get_rank);
         slm.Start();
         Invoke("Load_PHB",2.0f);
 	}
    public void Load_PHB()
    {      
+         if(!slm.Join(0))
+      {
+       Invoke("Load_PHB",0.1f);
+       return;
+      }
          // Nothing is shown until a player name exists.
          if(Scane_Mess.Instate.Name!=null)
       {

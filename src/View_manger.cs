@@ -154,8 +154,7 @@ public class View_manger : MonoBehaviour
                 }
                 if (ranking.NowStart) {
                     // A null saved level means no save exists, so the start panel opens; otherwise
-                    // the load panel opens and the code falls through to the notice check and then
-                    // the attack.
+                    // the load panel opens.
                     if (Save.Instance.load_Data_Now_Level()== null) {
                         Start_Panel.SetActive(true);
                         Start_Panel.GetComponent<Start_Panel>().Start_Animt();
@@ -163,6 +162,7 @@ public class View_manger : MonoBehaviour
                         return;
                     } else {
                         Load_Save.SetActive(true);
+                        return;
                     }
                 }
                 if (ranking.NowGonggao) {
@@ -471,13 +471,13 @@ public class View_manger : MonoBehaviour
             if (i == 0) {
                 if (!Game_Manger.FixJoy) {
                     All_Views[i].SetActive(true);
-                    Joy_button.gameObject.GetComponent<Image>().sprite = Joy_sprites[0];
+                    Joy_button.gameObject.GetComponent<Image>().sprite = Joy_sprites[1];
                 }
             }
             else if (i == 5) {
                 if (Game_Manger.FixJoy) {
                     All_Views[i].SetActive(true);
-                    Joy_button.gameObject.GetComponent<Image>().sprite = Joy_sprites[1];
+                    Joy_button.gameObject.GetComponent<Image>().sprite = Joy_sprites[0];
                 }
             }
             else {

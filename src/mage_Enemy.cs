@@ -29,6 +29,7 @@ public class mage_Enemy : MonoBehaviour, Enemy
     public int Move_type;
     bool is_true;
     public GameObject Fire;
+    public bool isDie;
 
     void Awake()
     {
@@ -79,7 +80,7 @@ public class mage_Enemy : MonoBehaviour, Enemy
         material.SetFloat("_FlashAmount", 0f);
         // Death is checked after the flash, so a lethal hit still shows the flash before the
         // object is destroyed.
-        if (Heath <= 0)
+        if (Heath <= 0 && !isDie)
         {
             Destory_Enemy();
         }
@@ -208,6 +209,7 @@ public class mage_Enemy : MonoBehaviour, Enemy
     public void Destory_Enemy()
     {
         Total.total.Emeny_num++;
+        isDie = true;
         Destroy(this.gameObject);
     }
 }

@@ -27,6 +27,7 @@ public class venom : MonoBehaviour, Enemy
     public float Time_time;
     int num;
     public bool CanAtt = true;
+    public bool isDie;
 
     void Awake()
     {
@@ -76,7 +77,7 @@ public class venom : MonoBehaviour, Enemy
         material.SetFloat("_FlashAmount", 1);
         yield return new WaitForSeconds(0.01f);
         material.SetFloat("_FlashAmount", 0f);
-        if (Heath <= 0)
+        if (Heath <= 0 && !isDie)
         {
             Destory_Enemy();
         }
@@ -167,6 +168,7 @@ public class venom : MonoBehaviour, Enemy
             Teaching_Take.Instace.DoTake5();
         }
         Total.total.Emeny_num++;
+        isDie = true;
         Instantiate(Over, transform.position, Quaternion.identity);
         Destroy(this.gameObject);
     }

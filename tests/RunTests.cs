@@ -145,11 +145,13 @@ public class RunTests : Play
         Assert.NotNull(GameObject.Find("Fire(Clone)"));
         v.Exit_Do();
         Assert.Contains(v.transform.position.y, new[] { 1.5f, 3f });
-        v.Injurd(3, false);
+        // Two hits in one frame kill it once.
+        v.Injurd(2, false);
+        v.Injurd(1, false);
         Run(0.2f);
         Assert.True(v == null);
         Assert.Equal(1, Total.total.Emeny_num);
-        Assert.NotNull(GameObject.Find("Over(Clone)"));
+        Assert.Single(Host.Named("Over(Clone)"));
     }
 
     [Fact]
@@ -400,7 +402,9 @@ public class RunTests2 : Play
         Assert.Equal(1, knight.Heath);
         Assert.Equal(2, venoms[0].Heath);
         Run(0.6f);
-        // The exploding push throws the knight above it up and hurts it.
+        // The exploding push throws the knight above it up and hurts it, and pushes what lies
+        // below and to the side away and down.
+        GameObject below = Box("below", new Vector3(1, -1.5f, 0), layer: 10);
         Boom boom = Scene.Add<Boom>("boom", Scene.Obj("boom parent").transform);
         boom.gameObject.AddComponent<SpriteRenderer>();
         boom.transform.position = new Vector3(0, -1, 0);
@@ -414,6 +418,7 @@ public class RunTests2 : Play
         Run(0.6f);
         Assert.Equal(0, knight.Heath);
         Assert.InRange(knight.transform.position.y, 1.9f, 2.1f);
+        Assert.Equal(new Vector3(2, -3, 0), below.transform.position);
         boom.DDDDestPats();
         Host.Step();
         Assert.Null(GameObject.Find("boom parent"));
@@ -536,7 +541,13 @@ public class RunTests3 : Play
         Assert.Equal(2, venoms[0].Heath);
         knight.Injurd(1);
         Assert.Equal(3, knight.Heath);
-        Run(29);
+        // A second giant card restarts the one countdown at 30.
+        cards.Cards = new[] { Card_Ctrl.Giant_tanks };
+        Click(cards.Card_rool_out);
+        Run(29.5f);
+        Assert.True(knight.Is_Tank);
+        Assert.Equal("1", knight.TankeTime.text);
+        Run(1.2f);
         Assert.False(knight.Is_Tank);
         Assert.Equal(1, knight.transform.localScale.x);
         Assert.False(knight.Tanke_image.activeSelf);
@@ -752,7 +763,14 @@ public class RunTests3 : Play
         marker.Set_Parse();
         Assert.Same(venoms[0].transform, marker.transform.parent);
         marker.transform.parent = null;
+        // With two in range, the one that stays is still the target when the other leaves.
+        venoms[1].transform.position = new Vector3(5, 0, 0);
+        Host.Step();
         venoms[0].transform.position = new Vector3(9, 0, 0);
+        Host.Step();
+        Assert.Same(venoms[1].gameObject, marker.target);
+        Assert.True(marker.Find_emeny);
+        venoms[1].transform.position = new Vector3(9, 0, 0);
         Host.Step();
         Assert.Null(marker.target);
         marker.Anim_False();

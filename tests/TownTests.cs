@@ -175,15 +175,26 @@ public class TownTests : Play
         }
         Scane_Mess.Instate.Gold = 200;
         int gold = 200;
-        for (int i = 0; i < 2; i++)
+        void Buy(int price)
         {
             Click(shop.Buy);
             Run(1.4f);
             Assert.True(shop.Respeor.activeSelf);
-            gold += int.Parse(shop.Re_Add_Text.text) - 100;
+            gold += int.Parse(shop.Re_Add_Text.text) - price;
             Assert.Equal(gold, Scane_Mess.Instate.Gold);
             Assert.Equal(gold, Save.Instance.load_Data_Gold());
         }
+        Buy(100);
+        Buy(100);
+        // The rare and epic packs refund by the card's quality too, as the label shows.
+        Scane_Mess.Instate.Gold = gold = 2000;
+        Click(shop.Left);
+        Buy(300);
+        Buy(300);
+        Click(shop.Right);
+        Click(shop.Right);
+        Buy(600);
+        Buy(600);
     }
 
     [Fact]
@@ -292,11 +303,29 @@ public class TownTests : Play
         }
         Scene.Fill(board);
         view.Ranking_Panel = board.gameObject;
+        // The server answers only after the board's two seconds; the rows fill once it has.
+        string server = Environment.GetEnvironmentVariable("GAME_SERVER"), body = HTTP.GetHttpResponse("http://203.0.113.10:80/Get_Rank");
+        System.Net.Sockets.TcpListener slow = new System.Net.Sockets.TcpListener(IPAddress.Loopback, 0);
+        slow.Start();
+        Environment.SetEnvironmentVariable("GAME_SERVER", "http://127.0.0.1:" + ((IPEndPoint)slow.LocalEndpoint).Port);
         Host.Step();
-        System.Threading.Thread.Sleep(1000);
         ranking.NowRanking = true;
         Click(view.Att_button);
         Run(2.1f);
+        using (System.Net.Sockets.TcpClient client = slow.AcceptTcpClient())
+        {
+            client.GetStream().Read(new byte[4096], 0, 4096);
+            byte[] data = System.Text.Encoding.UTF8.GetBytes(body);
+            client.GetStream().Write(System.Text.Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nConnection: close\r\nContent-Length: " + data.Length + "\r\n\r\n"));
+            client.GetStream().Write(data);
+        }
+        slow.Stop();
+        Environment.SetEnvironmentVariable("GAME_SERVER", server);
+        for (int i = 0; i < 100 && board.rank == ""; i++)
+        {
+            System.Threading.Thread.Sleep(20);
+        }
+        Run(0.2f);
         Text[] first = board.games[0].GetComponentsInChildren(), second = board.games[1].GetComponentsInChildren();
         Assert.Equal(new[] { "1", "甲", "900000" }, first.Select(t => t.text));
         Assert.Equal(new[] { "2", "乙", "800000" }, second.Select(t => t.text));
