@@ -640,14 +640,18 @@ public class Game_Manger : MonoBehaviour
                 dic1.Add("score", Scroe + "");
                 try
                 {
-                    // A separate thread keeps the network call off the main thread. The catch
-                    // covers only starting the thread; an exception in HTTP.Post is raised on that
-                    // thread, outside it.
+                    // A separate thread keeps the network call off the main thread. This catch
+                    // covers starting the thread; a failed HTTP.Post is caught on that thread.
                     new System.Threading.Thread(() =>
                     {
-
-                        HTTP.Post(goUrl, dic1);
-
+                        try
+                        {
+                            HTTP.Post(goUrl, dic1);
+                        }
+                        catch (System.Exception)
+                        {
+                            print("上传出错");
+                        }
                     }).Start();
                 }
                 catch (System.Exception)

@@ -209,6 +209,13 @@ public class RunTests2 : Play
             rank = HTTP.GetHttpResponse("http://203.0.113.10:80/Get_Rank");
         }
         Assert.Contains("\"name\":\"" + name + "\",\"score\":20", rank);
+        // With the server down, a new best is still kept and the game goes on.
+        System.Environment.SetEnvironmentVariable("GAME_SERVER", "http://127.0.0.1:1");
+        Total.total.Emeny_num = 5;
+        gm.End_Game();
+        Run(3);
+        System.Threading.Thread.Sleep(500);
+        Assert.Equal("50", Save.Instance.load_Data_Max());
     }
 
     [Fact]
