@@ -153,7 +153,7 @@ public class Bass_Boss : MonoBehaviour,Enemy
     {
         animator.SetTrigger("Att");
         Canmove = false;
-        GameObject Yinfu_1 = Instantiate(Yinfus[0], gameObject.transform.position + new Vector3(1.4f, 0, 0), Quaternion.Euler(0f, 0f, 0f));
+        GameObject Yinfu_1 = Instantiate(Yinfus[0], gameObject.transform.position + new Vector3(1.4f, 0, 0), Quaternion.identity);
         Yinfu_1.GetComponent<Move_Yinfu>().type = type;
         // Parenting makes the projectiles move with the boss.
         Yinfu_1.transform.parent = gameObject.transform;
@@ -180,7 +180,7 @@ public class Bass_Boss : MonoBehaviour,Enemy
         int i = 0;
         while (i<3)
         {
-            GameObject Yinfu_1 = Instantiate(Yinfus[0], gameObject.transform.position + new Vector3(1.4f, 0, 0), Quaternion.Euler(0f, 0f, 0f));
+            GameObject Yinfu_1 = Instantiate(Yinfus[0], gameObject.transform.position + new Vector3(1.4f, 0, 0), Quaternion.identity);
             Yinfu_1.GetComponent<Move_Yinfu>().type = 3;
              yield return new WaitForSeconds(1f);
              i++;

@@ -25,7 +25,7 @@ public class Boom : MonoBehaviour
         
     }
     public void DDDDestPats() {
-        Destroy(gameObject.transform.parent.gameObject);
+        Destroy(transform.parent.gameObject);
     }
     [Header("这是爆炸的反弹效果")]
     public float radius2;//地爆

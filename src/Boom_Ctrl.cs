@@ -28,11 +28,11 @@ public class Boom_Ctrl : MonoBehaviour
                 // GetComponent returns null. The bomb passes true as the card flag.
                 if (item.CompareTag("Emeny"))
                 {
-                    item.gameObject.transform.GetComponent<Enemy>().Injurd(1,true);
+                    item.GetComponent<Enemy>().Injurd(1,true);
                 }
                 if (item.CompareTag("Player"))
                 {
-                    item.gameObject.transform.GetComponent<Player>().Injurd(1);
+                    item.GetComponent<Player>().Injurd(1);
                 }
             }
         }

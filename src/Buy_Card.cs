@@ -105,11 +105,9 @@ public class Buy_Card : MonoBehaviour,ATRewardedVideoListener
 
                                     Re = true;
 
-                                    int Gold = Scane_Mess.Instate.Gold;
-// Refund for a duplicate normal card. The amount matches the "+60" label shown in Buying_Do.
-Gold += 60;
-                                    Scane_Mess.Instate.Gold = Gold;
-                                    Save.Instance.Save_Data_Gold(Gold);
+                                    // Refund for a duplicate normal card. The amount matches the "+60" label shown in Buying_Do.
+                                    Scane_Mess.Instate.Gold += 60;
+                                    Save.Instance.Save_Data_Gold(Scane_Mess.Instate.Gold);
                                     }
 
                                     else
@@ -156,11 +154,9 @@ Gold += 60;
                                 {
                                     Re = true;
 
-                                int Gold = Scane_Mess.Instate.Gold;
-// Refund for a duplicate rare card, matching "+120".
-Gold += 120;
-                                    Scane_Mess.Instate.Gold = Gold;
-                                    Save.Instance.Save_Data_Gold(Gold);
+                                    // Refund for a duplicate rare card, matching "+120".
+                                    Scane_Mess.Instate.Gold += 120;
+                                    Save.Instance.Save_Data_Gold(Scane_Mess.Instate.Gold);
                                 }
 
                                 else
@@ -186,11 +182,9 @@ Gold += 120;
                                 {
                                     Re = true;
 
-                                int Gold = Scane_Mess.Instate.Gold;
-// Refund for a duplicate epic card, matching "+420".
-Gold += 420;
-                                    Scane_Mess.Instate.Gold = Gold;
-                                    Save.Instance.Save_Data_Gold(Gold);
+                                    // Refund for a duplicate epic card, matching "+420".
+                                    Scane_Mess.Instate.Gold += 420;
+                                    Save.Instance.Save_Data_Gold(Scane_Mess.Instate.Gold);
                                 }
 
                                 else
@@ -323,11 +317,9 @@ Gold += 420;
                 {
                     Re = true;
 
-                    int Gold = Scane_Mess.Instate.Gold;
-// The refund goes by the card's quality, matching the label shown in Buying_Do.
-Gold += new[] { 60, 120, 420 }[Card_Manger.Instance.Get_Card_Quality(lo)];
-                    Scane_Mess.Instate.Gold = Gold;
-                    Save.Instance.Save_Data_Gold(Gold);
+                    // The refund goes by the card's quality, matching the label shown in Buying_Do.
+                    Scane_Mess.Instate.Gold += new[] { 60, 120, 420 }[Card_Manger.Instance.Get_Card_Quality(lo)];
+                    Save.Instance.Save_Data_Gold(Scane_Mess.Instate.Gold);
                 }
 
                 else
@@ -373,11 +365,9 @@ Gold += new[] { 60, 120, 420 }[Card_Manger.Instance.Get_Card_Quality(lo)];
                 {
                     Re = true;
 
-                    int Gold = Scane_Mess.Instate.Gold;
-// The refund goes by the card's quality here too.
-Gold += new[] { 60, 120, 420 }[Card_Manger.Instance.Get_Card_Quality(lo)];
-                    Scane_Mess.Instate.Gold = Gold;
-                    Save.Instance.Save_Data_Gold(Gold);
+                    // The refund goes by the card's quality here too.
+                    Scane_Mess.Instate.Gold += new[] { 60, 120, 420 }[Card_Manger.Instance.Get_Card_Quality(lo)];
+                    Save.Instance.Save_Data_Gold(Scane_Mess.Instate.Gold);
                 }
 
                 else
@@ -404,10 +394,8 @@ Gold += new[] { 60, 120, 420 }[Card_Manger.Instance.Get_Card_Quality(lo)];
                 {
                     Re = true;
 
-                    int Gold = Scane_Mess.Instate.Gold;
-Gold += new[] { 60, 120, 420 }[Card_Manger.Instance.Get_Card_Quality(lo)];
-                    Scane_Mess.Instate.Gold = Gold;
-                    Save.Instance.Save_Data_Gold(Gold);
+                    Scane_Mess.Instate.Gold += new[] { 60, 120, 420 }[Card_Manger.Instance.Get_Card_Quality(lo)];
+                    Save.Instance.Save_Data_Gold(Scane_Mess.Instate.Gold);
                 }
 
                 else

@@ -467,13 +467,7 @@ public class Game_Manger : MonoBehaviour
             }
             print(rd + "取到的随机数是");
 
-            float _num = 0;
-
-
-          
-
-
-            _num = rd + 450f;
+            float _num = rd + 450f;
             ZZcard.sprite = sprite;
             End_Panel.GetComponent<Draw_card_Manger>().Clea_all();
             if (Save.Instance.load_Data_Max() == "0")
@@ -549,20 +543,17 @@ public class Game_Manger : MonoBehaviour
                         switch (Card_Manger.Instance.Get_Card_Quality(value))
                         {
                             case 0:
-                                gold_now = Scane_Mess.Instate.Gold;
                                 gold_now += 50;
                             End_Panel.GetComponent<Draw_card_Manger>().Set_re(50);
                             Save.Instance.Save_Data_Gold(gold_now);
                                 break;
                             case 1:
-                                gold_now = Scane_Mess.Instate.Gold;
                                 gold_now += 100;
                                 Save.Instance.Save_Data_Gold(gold_now);
                                 End_Panel.GetComponent<Draw_card_Manger>().Set_re(100);
                                 break;
 
                             case 2:
-                                gold_now = Scane_Mess.Instate.Gold;
                                 gold_now += 400;
                                 Save.Instance.Save_Data_Gold(gold_now);
                                 End_Panel.GetComponent<Draw_card_Manger>().Set_re(400);

@@ -39,7 +39,7 @@ public class Go_CardPack : MonoBehaviour
     /// </summary>
     public void Go_Cards(Vector3 v3,Card_Ctrl ctrl_Type)
     {
-        transform.gameObject.GetComponent<RectTransform>().position= v3;
+        GetComponent<RectTransform>().position= v3;
         Card_Manger.Card_Mess mess =Card_Manger.Instance.Get_Card_enum(ctrl_Type);
         Card_image.sprite =mess.image;
 
@@ -55,11 +55,10 @@ public class Go_CardPack : MonoBehaviour
             Card_Manger.Instance.Beyond = false;
             Card_Manger.Instance.Bey_Card = null;
             Card_Manger.Instance.New_Cardslist.Remove(this.gameObject);
-            Image _image= Card_image.GetComponent<Image>();
             // Copies the material so the fade changes only this card, not every image sharing the
             // asset.
-            Card_image.GetComponent<Image>().material = new Material(_image.material);
-            Card_image.GetComponent<Image>().material.DOFloat(1f, "_FadeAmount", 1f).OnComplete(()=> {
+            Card_image.material = new Material(Card_image.material);
+            Card_image.material.DOFloat(1f, "_FadeAmount", 1f).OnComplete(()=> {
                 Destroy(this.gameObject);
             });
             Card_Manger.Instance.Hide_Bey_Game();
@@ -67,8 +66,7 @@ public class Go_CardPack : MonoBehaviour
             Image_Back.material = new Material(Image_Back.material);
             Image_Back.material.DOFloat(1f, "_FadeAmount", 1f);
         });
-        gameObject.transform.DOLocalMoveY(gameObject.transform.localPosition.y+200,0.5f).OnComplete(()=> {
-        });
+        gameObject.transform.DOLocalMoveY(gameObject.transform.localPosition.y+200,0.5f);
 
         Card_image.DOFade(1,0.5f);
         gameObject.transform.DOScale(new Vector3(1,1.3f,0),0.5f).OnComplete(()=>{

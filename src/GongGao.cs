@@ -74,7 +74,7 @@ public class GongGao : MonoBehaviour
 
     public void GG_Close()
     {
-        transform.gameObject.transform.DOScale(new Vector3(0, 0, 0), 0.5f).OnComplete(() =>
+        transform.DOScale(new Vector3(0, 0, 0), 0.5f).OnComplete(() =>
         {
             View_manger.Instace.Hidden_UI(true);           
         });

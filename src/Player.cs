@@ -96,8 +96,6 @@ public class Player : MonoBehaviour {
  
     public GameObject Nojury_image;
  
-    int Nojury_tim;
- 
     public bool WuDi;
  
     Coroutine c;
@@ -114,8 +112,6 @@ public class Player : MonoBehaviour {
         {
             float Up_Offset = this.transform.localScale.y;
             Vector2 sd2 = new Vector2(0, Up_Offset);
-            float r_Offset = this.transform.localScale.x;
-            Vector2 nanana = new Vector2(r_Offset, 0);
             lfoot = Raycast(new Vector2(0.2f, -0.55f), sd2, 0.1f, layer);
             rfoot = Raycast(new Vector2(-0.2f, -0.55f), sd2, 0.1f, layer);
             lbody = Raycast(new Vector2(0.5f, 0f), Vector2.left, 0.1f, layer);

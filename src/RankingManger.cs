@@ -195,18 +195,18 @@ public class RankingManger : MonoBehaviour {
     {
         foreach (Transform s in games[i].transform)
         {
-            if(s.gameObject.name.Contains("排名"))
+            if(s.name.Contains("排名"))
             {
                 index++;
-                s.gameObject.GetComponent<Text>().text=index+"";
+                s.GetComponent<Text>().text=index+"";
             }
-            if(s.gameObject.name.Contains("名字"))
+            if(s.name.Contains("名字"))
             {
-                s.gameObject.GetComponent<Text>().text=rank.name+"";
+                s.GetComponent<Text>().text=rank.name+"";
             }
-            if(s.gameObject.name.Contains("分数"))
+            if(s.name.Contains("分数"))
             {
-                s.gameObject.GetComponent<Text>().text=rank.score+"";
+                s.GetComponent<Text>().text=rank.score+"";
             }
         }
     }

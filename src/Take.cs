@@ -308,9 +308,7 @@ public class Take : MonoBehaviour
         foreach (string a in takes)
         {
             Mess.text = "";
-            Mess.DOText(a, 0.5f).OnComplete(() => {
-                return;
-            });
+            Mess.DOText(a, 0.5f);
 
             if (is_Big)
             {

@@ -194,7 +194,7 @@ public class Take_Story : MonoBehaviour
                 else
                 {
                     // 打开界面，首先获取当前状态，读取这里的的血量，根据这个里的的血量更改血量
-                    jxjsPanel.gameObject.SetActive(true);
+                    jxjsPanel.SetActive(true);
                     int HpLevel = int.Parse(Save.Instance.load_maxHp());
                     print("读取的最大血量：" + HpLevel);
                     // Levels above 6 count as full. A level of exactly 6 still allows one more
@@ -248,7 +248,7 @@ public class Take_Story : MonoBehaviour
             No_button.gameObject.SetActive(false);
             View_manger.Instace.Hidden_UI(true);//开启其装饰UI
             // Hides the whole dialogue by shrinking the parent to zero scale.
-            transform.parent.transform.DOScale(new Vector3(0, 0, 0), 0.5f);
+            transform.parent.DOScale(new Vector3(0, 0, 0), 0.5f);
 
         });
 

@@ -126,11 +126,11 @@ public class View_manger : MonoBehaviour
                     Take_Panel.GetComponent<Take>().Show_Take_Y_ir_N(1);
                     string dtime = Save.Instance.load_Data_ADTime();
                     gameObject.transform.DOScale(new Vector3(0.35f, 0.35f, 0), 0.4f);
-                    print("读取的时间：" + dtime + "当前的时间：" + DateTime.Now.ToShortDateString().ToString());
+                    print("读取的时间：" + dtime + "当前的时间：" + DateTime.Now.ToShortDateString());
                     // The ad panel shows at most once per calendar day: the stored string is
                     // compared with today's short date, so a change of locale date format also
                     // counts as a new day.
-                    if (dtime != DateTime.Now.ToShortDateString().ToString()) {
+                    if (dtime != DateTime.Now.ToShortDateString()) {
                         Ad_Gameee.transform.DOScale(new Vector3(0.37f, 0.37f, 0), 0.4f);
                     }
                     return;
@@ -381,11 +381,10 @@ public class View_manger : MonoBehaviour
 
     /*获取右边界 */
     public float GetRightAngle() {
-        float a = 0;
         // The result is in degrees, from -180 to 180. Aims near vertical snap to the edge of the
         // allowed cone, e.g. 70 goes to 51 and 100 goes to 131, so straight up or down is never
         // returned.
-        a = Mathf.Atan2(bow.Vertical, bow.Horizontal) * Mathf.Rad2Deg;
+        float a = Mathf.Atan2(bow.Vertical, bow.Horizontal) * Mathf.Rad2Deg;
         if (a > 51 && a < 90) {
             return 51;
         } else if (a >= 90 && a < 131) {
@@ -426,8 +425,8 @@ public class View_manger : MonoBehaviour
     }
     public void SetLevel(int num) {
         Level.text = num.ToString();
-        Levle_Ui.gameObject.transform.DOScale(new Vector3(0.7992f, 0.8554f, 0), 0.5f).OnComplete(() => {
-            Levle_Ui.gameObject.transform.DOScale(new Vector3(0.529f, 0.5664f, 0), 0.5f);
+        Levle_Ui.transform.DOScale(new Vector3(0.7992f, 0.8554f, 0), 0.5f).OnComplete(() => {
+            Levle_Ui.transform.DOScale(new Vector3(0.529f, 0.5664f, 0), 0.5f);
         });
     }
     IEnumerator Wait_End_Add_Speed() {
@@ -452,14 +451,14 @@ public class View_manger : MonoBehaviour
         switch (type) {
             case 0:
                 Game_Manger.FixJoy = false;
-                Joy.gameObject.SetActive(true);
-                Fix_Joy.gameObject.SetActive(false);
+                Joy.SetActive(true);
+                Fix_Joy.SetActive(false);
                 Save.Instance.Save_Joy_Static(0);
                 break;
             case 1:
                 Game_Manger.FixJoy = true;
-                Joy.gameObject.SetActive(false);
-                Fix_Joy.gameObject.SetActive(true);
+                Joy.SetActive(false);
+                Fix_Joy.SetActive(true);
                 Save.Instance.Save_Joy_Static(1);
                 break;
         }

@@ -90,7 +90,7 @@ public class mage_Enemy : MonoBehaviour, Enemy
             // Set before the fade so that further hits are blocked until the new position is
             // applied.
             iszhuanyi = true;
-            GetComponent<Transform>().GetComponent<SpriteRenderer>().DOFade(0, 0.3f).OnComplete(() =>
+            GetComponent<SpriteRenderer>().DOFade(0, 0.3f).OnComplete(() =>
             {
                 // The target is picked at random and may be the point the mage already stands on.
                 transform.position = trs[UnityEngine.Random.Range(0, trs.Length)].position;
@@ -131,7 +131,7 @@ public class mage_Enemy : MonoBehaviour, Enemy
         }
         else
         {
-            if (trs[Move_type].transform.position.x - gameObject.transform.position.x < 0)
+            if (trs[Move_type].position.x - gameObject.transform.position.x < 0)
             {
                 gameObject.transform.localScale = new Vector3(-0.83f, 0.9f, 1);
             }
@@ -192,7 +192,6 @@ public class mage_Enemy : MonoBehaviour, Enemy
         // player.
         Vector2 direction = (Player.transform.position - transform.position);
         float angle = Mathf.Atan2(direction.y, direction.x) * Mathf.Rad2Deg - 90f;
-        Quaternion rotation = Quaternion.AngleAxis(angle, transform.forward);
 
         fire.transform.rotation = Quaternion.AngleAxis(angle, transform.forward);
         fire.transform.position = Creat_pos.position;

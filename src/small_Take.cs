@@ -33,7 +33,7 @@ public class small_Take : MonoBehaviour
     public void Take_Smting(string[] take_mess)
     {
         // The bubble opens first, and the lines start only after it has fully opened.
-        Take.gameObject.GetComponent<RectTransform>().DOScaleX(0.0189f, 0.2f).OnComplete(() => {
+        Take.GetComponent<RectTransform>().DOScaleX(0.0189f, 0.2f).OnComplete(() => {
             StartCoroutine(Wait_Take(take_mess));
         });
         
@@ -50,6 +50,6 @@ public class small_Take : MonoBehaviour
             text.DOText("",0.0f);
         }
         
-        Take.gameObject.GetComponent<RectTransform>().DOScaleX(0, 0.2f);
+        Take.GetComponent<RectTransform>().DOScaleX(0, 0.2f);
     }
 }

@@ -44,8 +44,8 @@ public class venom : MonoBehaviour, Enemy
         Transform tr = GameObject.Find("毒液移动点选择").transform;
         // Relocation points are the children of "毒液移动点选择", which must exist and have at least one
         // child.
-        trs = new Transform[tr.gameObject.transform.childCount];
-        for (int i = 0; i < tr.gameObject.transform.childCount; i++)
+        trs = new Transform[tr.childCount];
+        for (int i = 0; i < tr.childCount; i++)
         {
             trs[i] = tr.GetChild(i);
         }
@@ -144,7 +144,7 @@ public class venom : MonoBehaviour, Enemy
 
     public void Creat_Att()
     {
-        GameObject gameObject = Instantiate(Pense, transform.position, Quaternion.identity);
+        Instantiate(Pense, transform.position, Quaternion.identity);
     }
 
     public void Exit_Do()
