@@ -109,7 +109,7 @@ public class Bass_Boss : MonoBehaviour,Enemy
     /// Flashes white briefly after the hit, then checks for death. isDie keeps Destory_Enemy from
     /// running twice.
     /// </summary>
-    IEnumerator Injurd_Dododo()
+    IEnumerator Injurd_Flash()
     {
         yield return new WaitForSeconds(0.08f);
         material.SetFloat("_FlashAmount", 1f);
@@ -129,7 +129,7 @@ public class Bass_Boss : MonoBehaviour,Enemy
         // more slowly and trails behind the main bar.
         XueTiao.GetComponent<RectTransform>().DOScaleX(0.275f * Heath, 0.3f);
         Huanchong.GetComponent<RectTransform>().DOScaleX(0.275f * Heath, 0.5f);
-        StartCoroutine(Injurd_Dododo());
+        StartCoroutine(Injurd_Flash());
         
     }
     public void Can_Move()
@@ -169,13 +169,13 @@ public class Bass_Boss : MonoBehaviour,Enemy
     }
     public void Att_Do()
     {
-        StartCoroutine(Wait_DDDD());
+        StartCoroutine(Att_Three_Yinfu());
     }
     /// <summary>
     /// Fires three type-3 projectiles 1 second apart to the right. These are not parented, so they
     /// do not follow the boss.
     /// </summary>
-    IEnumerator Wait_DDDD()
+    IEnumerator Att_Three_Yinfu()
     {
         int i = 0;
         while (i<3)

@@ -92,15 +92,15 @@ public class Buy_Card : MonoBehaviour,ATRewardedVideoListener
                         {
                             // The integer Random.Range excludes its upper bound, so any index is
                             // valid. An empty list would throw here.
-                            int Adad = Random.Range(0, Game_Manger.game_Manger.Nor_card_list.Count);
-                            Card_Ctrl lo = Game_Manger.game_Manger.Nor_card_list[Adad];
+                            int index = Random.Range(0, Game_Manger.game_Manger.Nor_card_list.Count);
+                            Card_Ctrl card = Game_Manger.game_Manger.Nor_card_list[index];
                             // A duplicate gets one reroll from the same list. Only a second
                             // duplicate counts as a refund.
-                            if (Game_Manger.game_Manger.Cheak_ISre(lo))
+                            if (Game_Manger.game_Manger.Cheak_ISre(card))
                             {
-                                Adad = Random.Range(0, Game_Manger.game_Manger.Nor_card_list.Count);
-                                lo = Game_Manger.game_Manger.Nor_card_list[Adad];
-                                if (Game_Manger.game_Manger.Cheak_ISre(lo))
+                                index = Random.Range(0, Game_Manger.game_Manger.Nor_card_list.Count);
+                                card = Game_Manger.game_Manger.Nor_card_list[index];
+                                if (Game_Manger.game_Manger.Cheak_ISre(card))
                                 {
 
                                     Re = true;
@@ -112,45 +112,45 @@ public class Buy_Card : MonoBehaviour,ATRewardedVideoListener
 
                                     else
                                     {
-                                    Cards_Type cc = new Cards_Type();
-                                    cc.card_type = lo;
-                                    cc.locking = false;
+                                    Cards_Type new_card = new Cards_Type();
+                                    new_card.card_type = card;
+                                    new_card.locking = false;
                                     // Adds the card to the shared owned-card list and saves the
                                     // whole list.
-                                    List<Cards_Type> ss = Scane_Mess.Instate.card_type_list;
-                                    ss.Add(cc);
-                                    Save.Instance.Save_Data(ss);
+                                    List<Cards_Type> now_list = Scane_Mess.Instate.card_type_list;
+                                    now_list.Add(new_card);
+                                    Save.Instance.Save_Data(now_list);
                                 }
 
                             }
                             else
                             {
-                                Cards_Type cc = new Cards_Type();
-                                cc.card_type = lo;
-                                cc.locking = false;
-                                List<Cards_Type> ss = Scane_Mess.Instate.card_type_list;
-                                ss.Add(cc);
-                                Save.Instance.Save_Data(ss);
+                                Cards_Type new_card = new Cards_Type();
+                                new_card.card_type = card;
+                                new_card.locking = false;
+                                List<Cards_Type> now_list = Scane_Mess.Instate.card_type_list;
+                                now_list.Add(new_card);
+                                Save.Instance.Save_Data(now_list);
                             }
                             // Quality and display data come from Card_Manger and are used by both
                             // the reveal and the refund label.
-                            Quall = Card_Manger.Instance.Get_Card_Quality(lo);
-                            print(lo.ToString());
-                            Card_Manger.Card_Mess Ad = Card_Manger.Instance.Get_Card_enum(lo);
-                            ZZ_Card_Image.sprite = Ad.image;
+                            Quall = Card_Manger.Instance.Get_Card_Quality(card);
+                            print(card.ToString());
+                            Card_Manger.Card_Mess mess = Card_Manger.Instance.Get_Card_enum(card);
+                            ZZ_Card_Image.sprite = mess.image;
                             // Opens the reveal panel. Start_Buying receives the card, the
                             // duplicate flag and the quality.
                             buying.gameObject.transform.DOScale(new Vector3(1f, 1f, 0f), 0.3f);
-                            buying.Start_Buying(Ad, Re, Quall);
+                            buying.Start_Buying(mess, Re, Quall);
 
                         }
                         else if (Random.Range(0, 10) < 7)
                             {
                                 // Rare and epic draws are not rerolled, so the first duplicate
                                 // gives the refund.
-                                int Adad = Random.Range(0, Game_Manger.game_Manger.RareList.Count);
-                                Card_Ctrl lo = Game_Manger.game_Manger.RareList[Adad];
-                                if (Game_Manger.game_Manger.Cheak_ISre(lo))
+                                int index = Random.Range(0, Game_Manger.game_Manger.RareList.Count);
+                                Card_Ctrl card = Game_Manger.game_Manger.RareList[index];
+                                if (Game_Manger.game_Manger.Cheak_ISre(card))
                                 {
                                     Re = true;
 
@@ -161,24 +161,24 @@ public class Buy_Card : MonoBehaviour,ATRewardedVideoListener
 
                                 else
                                 {
-                                    Cards_Type cc = new Cards_Type();
-                                    cc.card_type = lo;
-                                    cc.locking = false;
-                                    List<Cards_Type> ss = Scane_Mess.Instate.card_type_list;
-                                    ss.Add(cc);
-                                    Save.Instance.Save_Data(ss);
+                                    Cards_Type new_card = new Cards_Type();
+                                    new_card.card_type = card;
+                                    new_card.locking = false;
+                                    List<Cards_Type> now_list = Scane_Mess.Instate.card_type_list;
+                                    now_list.Add(new_card);
+                                    Save.Instance.Save_Data(now_list);
                                 }
-                                Quall = Card_Manger.Instance.Get_Card_Quality(lo);
-                                Card_Manger.Card_Mess Ad = Card_Manger.Instance.Get_Card_enum(lo);
-                                ZZ_Card_Image.sprite = Ad.image;
+                                Quall = Card_Manger.Instance.Get_Card_Quality(card);
+                                Card_Manger.Card_Mess mess = Card_Manger.Instance.Get_Card_enum(card);
+                                ZZ_Card_Image.sprite = mess.image;
                                 buying.gameObject.transform.DOScale(new Vector3(1f, 1f, 0f), 0.3f);
-                                buying.Start_Buying(Ad, Re,Quall);
+                                buying.Start_Buying(mess, Re,Quall);
                             }
                             else
                             {
-                                int Adad = Random.Range(0, Game_Manger.game_Manger.Epic_list.Count);
-                                Card_Ctrl lo = Game_Manger.game_Manger.Epic_list[Adad];
-                                if (Game_Manger.game_Manger.Cheak_ISre(lo))
+                                int index = Random.Range(0, Game_Manger.game_Manger.Epic_list.Count);
+                                Card_Ctrl card = Game_Manger.game_Manger.Epic_list[index];
+                                if (Game_Manger.game_Manger.Cheak_ISre(card))
                                 {
                                     Re = true;
 
@@ -189,18 +189,18 @@ public class Buy_Card : MonoBehaviour,ATRewardedVideoListener
 
                                 else
                                 {
-                                    Cards_Type cc = new Cards_Type();
-                                    cc.card_type = lo;
-                                    cc.locking = false;
-                                    List<Cards_Type> ss = Scane_Mess.Instate.card_type_list;
-                                    ss.Add(cc);
-                                    Save.Instance.Save_Data(ss);
+                                    Cards_Type new_card = new Cards_Type();
+                                    new_card.card_type = card;
+                                    new_card.locking = false;
+                                    List<Cards_Type> now_list = Scane_Mess.Instate.card_type_list;
+                                    now_list.Add(new_card);
+                                    Save.Instance.Save_Data(now_list);
                                 }
-                                Quall = Card_Manger.Instance.Get_Card_Quality(lo);
-                                Card_Manger.Card_Mess Ad = Card_Manger.Instance.Get_Card_enum(lo);
-                                ZZ_Card_Image.sprite = Ad.image;
+                                Quall = Card_Manger.Instance.Get_Card_Quality(card);
+                                Card_Manger.Card_Mess mess = Card_Manger.Instance.Get_Card_enum(card);
+                                ZZ_Card_Image.sprite = mess.image;
                                 buying.gameObject.transform.DOScale(new Vector3(1f, 1f, 0f), 0.3f);
-                                buying.Start_Buying(Ad, Re,Quall);
+                                buying.Start_Buying(mess, Re,Quall);
 
                             }
                         }
@@ -306,112 +306,112 @@ public class Buy_Card : MonoBehaviour,ATRewardedVideoListener
         if (Random.Range(0, 100) < gail)
         {
             print("进入抽卡界面了3333");
-            int Adad = Random.Range(0, Card_Que.Count);
-            Card_Ctrl lo = Card_Que[Adad];
-            if (Game_Manger.game_Manger.Cheak_ISre(lo))
+            int index = Random.Range(0, Card_Que.Count);
+            Card_Ctrl card = Card_Que[index];
+            if (Game_Manger.game_Manger.Cheak_ISre(card))
             {
                 print("进入抽卡界面了3333");
-                Adad = Random.Range(0, Card_Que.Count);
-                lo = Card_Que[Adad];
-                if (Game_Manger.game_Manger.Cheak_ISre(lo))
+                index = Random.Range(0, Card_Que.Count);
+                card = Card_Que[index];
+                if (Game_Manger.game_Manger.Cheak_ISre(card))
                 {
                     Re = true;
 
                     // The refund goes by the card's quality, matching the label shown in Buying_Do.
-                    Scane_Mess.Instate.Gold += new[] { 60, 120, 420 }[Card_Manger.Instance.Get_Card_Quality(lo)];
+                    Scane_Mess.Instate.Gold += new[] { 60, 120, 420 }[Card_Manger.Instance.Get_Card_Quality(card)];
                     Save.Instance.Save_Data_Gold(Scane_Mess.Instate.Gold);
                 }
 
                 else
                 {
                     print("进入抽卡界面了3333");
-                    Cards_Type cc = new Cards_Type();
-                    cc.card_type = lo;
-                    cc.locking = false;
-                    List<Cards_Type> ss = Scane_Mess.Instate.card_type_list;
+                    Cards_Type new_card = new Cards_Type();
+                    new_card.card_type = card;
+                    new_card.locking = false;
+                    List<Cards_Type> now_list = Scane_Mess.Instate.card_type_list;
                     print(Scane_Mess.Instate.card_type_list.Count);
-                    ss.Add(cc);
-                    Save.Instance.Save_Data(ss);
+                    now_list.Add(new_card);
+                    Save.Instance.Save_Data(now_list);
                 }
 
             }
             else
             {
-                Cards_Type cc = new Cards_Type();
-                cc.card_type = lo;
-                cc.locking = false;
-                List<Cards_Type> ss = Scane_Mess.Instate.card_type_list;
-                ss.Add(cc);
-                Save.Instance.Save_Data(ss);
+                Cards_Type new_card = new Cards_Type();
+                new_card.card_type = card;
+                new_card.locking = false;
+                List<Cards_Type> now_list = Scane_Mess.Instate.card_type_list;
+                now_list.Add(new_card);
+                Save.Instance.Save_Data(now_list);
             }
             print("ddddd");
-            Quall = Card_Manger.Instance.Get_Card_Quality(lo);
-            print(lo.ToString());
-            Card_Manger.Card_Mess Ad = Card_Manger.Instance.Get_Card_enum(lo);
-            ZZ_Card_Image.sprite = Ad.image;
+            Quall = Card_Manger.Instance.Get_Card_Quality(card);
+            print(card.ToString());
+            Card_Manger.Card_Mess mess = Card_Manger.Instance.Get_Card_enum(card);
+            ZZ_Card_Image.sprite = mess.image;
             buying.gameObject.transform.DOScale(new Vector3(1f, 1f, 0f), 0.3f);
-            buying.Start_Buying(Ad, Re,Quall);
+            buying.Start_Buying(mess, Re,Quall);
         }
         else
         {
             print("进入抽卡界面了2222");
             if (Random.Range(0, 10) < 7)
             {
-                int Adad = Random.Range(0, Card_Que2.Count);
-                print(Adad);
-                Card_Ctrl lo = Card_Que2[Adad];
-                print(lo);
-                if (Game_Manger.game_Manger.Cheak_ISre(lo))
+                int index = Random.Range(0, Card_Que2.Count);
+                print(index);
+                Card_Ctrl card = Card_Que2[index];
+                print(card);
+                if (Game_Manger.game_Manger.Cheak_ISre(card))
                 {
                     Re = true;
 
                     // The refund goes by the card's quality here too.
-                    Scane_Mess.Instate.Gold += new[] { 60, 120, 420 }[Card_Manger.Instance.Get_Card_Quality(lo)];
+                    Scane_Mess.Instate.Gold += new[] { 60, 120, 420 }[Card_Manger.Instance.Get_Card_Quality(card)];
                     Save.Instance.Save_Data_Gold(Scane_Mess.Instate.Gold);
                 }
 
                 else
                 {
-                    Cards_Type cc = new Cards_Type();
-                    cc.card_type = lo;
-                    cc.locking = false;
-                    List<Cards_Type> ss = Scane_Mess.Instate.card_type_list;
-                    ss.Add(cc);
-                    Save.Instance.Save_Data(ss);
+                    Cards_Type new_card = new Cards_Type();
+                    new_card.card_type = card;
+                    new_card.locking = false;
+                    List<Cards_Type> now_list = Scane_Mess.Instate.card_type_list;
+                    now_list.Add(new_card);
+                    Save.Instance.Save_Data(now_list);
                 }
-                Quall = Card_Manger.Instance.Get_Card_Quality(lo);
-                Card_Manger.Card_Mess Ad = Card_Manger.Instance.Get_Card_enum(lo);
-                ZZ_Card_Image.sprite = Ad.image;
+                Quall = Card_Manger.Instance.Get_Card_Quality(card);
+                Card_Manger.Card_Mess mess = Card_Manger.Instance.Get_Card_enum(card);
+                ZZ_Card_Image.sprite = mess.image;
                 buying.gameObject.transform.DOScale(new Vector3(1f, 1f, 0f), 0.3f);
-                buying.Start_Buying(Ad, Re,Quall);
+                buying.Start_Buying(mess, Re,Quall);
             }
             else
             {
                
-                int Adad = Random.Range(0, Card_Que3.Count);
-                Card_Ctrl lo = Card_Que3[Adad];
-                if (Game_Manger.game_Manger.Cheak_ISre(lo))
+                int index = Random.Range(0, Card_Que3.Count);
+                Card_Ctrl card = Card_Que3[index];
+                if (Game_Manger.game_Manger.Cheak_ISre(card))
                 {
                     Re = true;
 
-                    Scane_Mess.Instate.Gold += new[] { 60, 120, 420 }[Card_Manger.Instance.Get_Card_Quality(lo)];
+                    Scane_Mess.Instate.Gold += new[] { 60, 120, 420 }[Card_Manger.Instance.Get_Card_Quality(card)];
                     Save.Instance.Save_Data_Gold(Scane_Mess.Instate.Gold);
                 }
 
                 else
                 {
-                    Cards_Type cc = new Cards_Type();
-                    cc.card_type = lo;
-                    cc.locking = false;
-                    List<Cards_Type> ss = Scane_Mess.Instate.card_type_list;
-                    ss.Add(cc);
-                    Save.Instance.Save_Data(ss);
+                    Cards_Type new_card = new Cards_Type();
+                    new_card.card_type = card;
+                    new_card.locking = false;
+                    List<Cards_Type> now_list = Scane_Mess.Instate.card_type_list;
+                    now_list.Add(new_card);
+                    Save.Instance.Save_Data(now_list);
                 }
-                Quall = Card_Manger.Instance.Get_Card_Quality(lo);
-                Card_Manger.Card_Mess Ad = Card_Manger.Instance.Get_Card_enum(lo);
-                ZZ_Card_Image.sprite = Ad.image;
+                Quall = Card_Manger.Instance.Get_Card_Quality(card);
+                Card_Manger.Card_Mess mess = Card_Manger.Instance.Get_Card_enum(card);
+                ZZ_Card_Image.sprite = mess.image;
                 buying.gameObject.transform.DOScale(new Vector3(1f, 1f, 0f), 0.3f);
-                buying.Start_Buying(Ad, Re,Quall);
+                buying.Start_Buying(mess, Re,Quall);
             }
 
         }

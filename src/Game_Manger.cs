@@ -474,12 +474,12 @@ public class Game_Manger : MonoBehaviour
                 {
                 //第一次玩家抽奖      
                     Card_Manger.Card_Mess mess = Card_Manger.Instance.Get_Card_enum(Card_Ctrl.Add_Heath_Card);
-                    Cards_Type cards = new Cards_Type();
-                    cards.card_type = Card_Ctrl.Add_Heath_Card;
-                    cards.locking = false;
+                    Cards_Type new_card = new Cards_Type();
+                    new_card.card_type = Card_Ctrl.Add_Heath_Card;
+                    new_card.locking = false;
                     ZZcard.sprite = mess.image;
                     List<Cards_Type> now_list = Scane_Mess.Instate.card_type_list;
-                    now_list.Add(cards);
+                    now_list.Add(new_card);
                      Save.Instance.Save_Data(now_list);
                      End_Panel.GetComponent<Draw_card_Manger>().Set_Quall(Card_Manger.Instance.Get_Card_Quality(Card_Ctrl.Add_Heath_Card));
                 }
@@ -490,7 +490,7 @@ public class Game_Manger : MonoBehaviour
                  if (_num <= 768f*(Total.total.Get_pro()/100f))
                 {
                     print("抽到卡牌了");
-                    int valu = 1;
+                    int index = 1;
                     Card_Ctrl value=Card_Ctrl.Att_Card;
 
                         // Level tiers: up to 20, any card by index. From 21 to 50, rare 8 in 10
@@ -499,8 +499,8 @@ public class Game_Manger : MonoBehaviour
                         {
                          // Int Range excludes the max, so this picks 0 to Count - 2, the 19
                          // cards that GetCard_Ctrl maps.
-                         valu = UnityEngine.Random.Range(0, game_Manger.Card_all_list.Count - 1);
-                         value = GetCard_Ctrl(valu);
+                         index = UnityEngine.Random.Range(0, game_Manger.Card_all_list.Count - 1);
+                         value = GetCard_Ctrl(index);
                         }
                         if (Now_Level > 20 && Now_Level <= 50)
                         {
@@ -508,30 +508,30 @@ public class Game_Manger : MonoBehaviour
                             {
                                 // RareList and Epic_list must not be empty here. Range(0, 0)
                                 // returns 0, and indexing an empty list throws.
-                                valu = UnityEngine.Random.Range(0, game_Manger.RareList.Count);
-                                value = RareList[valu];
+                                index = UnityEngine.Random.Range(0, game_Manger.RareList.Count);
+                                value = RareList[index];
                             }
                             else
                             {
-                                valu = UnityEngine.Random.Range(0, game_Manger.Epic_list.Count);
-                                value = Epic_list[valu];
+                                index = UnityEngine.Random.Range(0, game_Manger.Epic_list.Count);
+                                value = Epic_list[index];
                             }
                         }
                         if (Now_Level > 50)
                         {
                             if (UnityEngine.Random.Range(0, 10) < 4)
                             {
-                                valu = UnityEngine.Random.Range(0, game_Manger.RareList.Count);
-                                value = RareList[valu];
+                                index = UnityEngine.Random.Range(0, game_Manger.RareList.Count);
+                                value = RareList[index];
                             }
                             else
                             {
-                                valu = UnityEngine.Random.Range(0, game_Manger.Epic_list.Count);
-                                value = Epic_list[valu];
+                                index = UnityEngine.Random.Range(0, game_Manger.Epic_list.Count);
+                                value = Epic_list[index];
                             }
                         }
                     
-                    print("抽到卡牌了   cardtype" + valu);
+                    print("抽到卡牌了   cardtype" + index);
                     Card_Manger.Card_Mess mess = Card_Manger.Instance.Get_Card_enum(value);
                     ZZcard.sprite = mess.image;
                     gold_now = Scane_Mess.Instate.Gold;
@@ -563,11 +563,11 @@ public class Game_Manger : MonoBehaviour
                     }
                     else
                     {
-                        Cards_Type cards = new Cards_Type();
-                        cards.card_type = value;
-                        cards.locking = false;
+                        Cards_Type new_card = new Cards_Type();
+                        new_card.card_type = value;
+                        new_card.locking = false;
                         List<Cards_Type> now_list = Scane_Mess.Instate.card_type_list;
-                        now_list.Add(cards);
+                        now_list.Add(new_card);
                         Save.Instance.Save_Data(now_list);
                         End_Panel.GetComponent<Draw_card_Manger>().Set_Quall(Card_Manger.Instance.Get_Card_Quality(value));
                     }

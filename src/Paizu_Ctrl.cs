@@ -50,10 +50,10 @@ public class Paizu_Ctrl : MonoBehaviour {
         {
                 g.DOFade(0,0.4f);
         }
-        StartCoroutine(Wait_doIT());
+        StartCoroutine(Wait_Hide());
     }
 
-    IEnumerator Wait_doIT ()
+    IEnumerator Wait_Hide ()
     {
         // Waits 0.6 s, longer than the 0.4 s fades, so the panel is switched off only after it has
         // fully faded.

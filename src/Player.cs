@@ -98,7 +98,7 @@ public class Player : MonoBehaviour {
  
     public bool WuDi;
  
-    Coroutine c;
+    Coroutine nojury_c;
 
     Coroutine tank_c;
     
@@ -111,9 +111,9 @@ public class Player : MonoBehaviour {
         public void setLine()
         {
             float Up_Offset = this.transform.localScale.y;
-            Vector2 sd2 = new Vector2(0, Up_Offset);
-            lfoot = Raycast(new Vector2(0.2f, -0.55f), sd2, 0.1f, layer);
-            rfoot = Raycast(new Vector2(-0.2f, -0.55f), sd2, 0.1f, layer);
+            Vector2 Up_Dir = new Vector2(0, Up_Offset);
+            lfoot = Raycast(new Vector2(0.2f, -0.55f), Up_Dir, 0.1f, layer);
+            rfoot = Raycast(new Vector2(-0.2f, -0.55f), Up_Dir, 0.1f, layer);
             lbody = Raycast(new Vector2(0.5f, 0f), Vector2.left, 0.1f, layer);
             rbody = Raycast(new Vector2(-0.4f, 0), Vector2.right, 0.1f, layer);
             LUbody = Raycast(new Vector2(-0.2f, 0.46f), Vector2.up, 0.1f, layer);
@@ -156,7 +156,7 @@ public class Player : MonoBehaviour {
              if (Dont_Injure_num > 0)
             {
                 Dont_Injure_num--;
-                StartCoroutine(Injurd_Dun_Dododo());
+                StartCoroutine(Injurd_Dun_Flash());
                 Music_Ctrl.music.Player_Music(0);
                 return;
             }
@@ -165,7 +165,7 @@ public class Player : MonoBehaviour {
             Camera_Ctrl.ShakeFor(0.09f,0.09f);           
             Heath -= Att;
             View_manger.Instace.SetHeatd(Heath);
-            StartCoroutine(Injurd_Dododo());
+            StartCoroutine(Injurd_Flash());
             // At zero or below, CanInjurd stays false, so further hits are ignored; Is_Model1
             // picks which end screen runs.
             if (Heath <= 0)
@@ -199,7 +199,7 @@ public class Player : MonoBehaviour {
         /// <summary>
         /// Three flashes of 0.08 s on and off, about 0.48 s of invulnerability after a hit.
         /// </summary>
-        IEnumerator Injurd_Dododo()
+        IEnumerator Injurd_Flash()
         {
             CanInjurd = false;
             for (int i = 0; i < 3; i++)
@@ -219,7 +219,7 @@ public class Player : MonoBehaviour {
                 CanInjurd = true;
             }
         }
-        IEnumerator Injurd_Dun_Dododo()
+        IEnumerator Injurd_Dun_Flash()
         {
             yield return new WaitForSeconds(0.08f);
             DunMaterial.SetFloat("_FlashAmount", 1);
@@ -309,9 +309,9 @@ public class Player : MonoBehaviour {
     public void doNoJury_Time_Low(bool t=true)
     {
       
-        if(c!=null)
+        if(nojury_c!=null)
         {
-            StopCoroutine(c);
+            StopCoroutine(nojury_c);
         }
         if (t)
         {
@@ -322,7 +322,7 @@ public class Player : MonoBehaviour {
             // CanInjurd back to true.
             WuDi=true;
             Nojury_Time.text=Nojury_tinme+"";
-            c=StartCoroutine(NoJure_Time_Low());
+            nojury_c=StartCoroutine(NoJure_Time_Low());
         }
         else
         {

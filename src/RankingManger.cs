@@ -48,7 +48,7 @@ public class RankingManger : MonoBehaviour {
 
     public int index;
 
-    Thread slm;
+    Thread rank_thread;
     void Start () {       
         rank_list= new List<Rank_list>();
         off.onClick.AddListener(()=>{
@@ -56,13 +56,13 @@ public class RankingManger : MonoBehaviour {
         });
         // The request runs on a worker thread so the main thread does not block; Load_PHB reads
         // the result two seconds later, or as soon as the worker has finished if it is slower.
-        slm =new Thread(Get_rank);
-        slm.Start();
+        rank_thread =new Thread(Get_rank);
+        rank_thread.Start();
         Invoke("Load_PHB",2.0f);
 	}
    public void Load_PHB()
    {      
-         if(!slm.Join(0))
+         if(!rank_thread.Join(0))
       {
        Invoke("Load_PHB",0.1f);
        return;

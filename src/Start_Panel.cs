@@ -70,7 +70,7 @@ public class Start_Panel : MonoBehaviour
     public void Hide_Animt() {
         // The coroutine waits 0.5 s, longer than the 0.3 s fades below, so the panel is
         // deactivated only after it has faded out.
-        StartCoroutine(wait_DD());
+        StartCoroutine(Wait_Hide());
         foreach (var a in images)
         {
             a.DOFade(0, 0.3f);
@@ -85,7 +85,7 @@ public class Start_Panel : MonoBehaviour
     /// <summary>
     /// Deactivates this panel and turns the decoration UI back on once the hide fade has finished.
     /// </summary>
-    IEnumerator wait_DD() {
+    IEnumerator Wait_Hide() {
         yield return new WaitForSeconds(0.5f);
 
         gameObject.SetActive(false);

@@ -96,10 +96,10 @@ public class Take : MonoBehaviour
         // would hit a null list.
         samll_Story_List = new List<string[]>();
         Big_Story_List = new List<string[]>();
-        samll_Story_List.Add(small_stoy1);
-        samll_Story_List.Add(small_stoy2);
-        samll_Story_List.Add(small_stoy3);
-        samll_Story_List.Add(small_sroy4);
+        samll_Story_List.Add(small_story1);
+        samll_Story_List.Add(small_story2);
+        samll_Story_List.Add(small_story3);
+        samll_Story_List.Add(small_story4);
         samll_Story_List.Add(small_story5);
         samll_Story_List.Add(small_story6);
         samll_Story_List.Add(small_story7);
@@ -349,23 +349,23 @@ public class Take : MonoBehaviour
 
 
     #region 所有的对白
-    string[] small_stoy1 =
+    string[] small_story1 =
     {
         "可我究竟说的是什么呢  思考的价值吗"
     };
 
-    string[] small_stoy2 =
+    string[] small_story2 =
     {
         "曾经有个和你一样的骑士，他来到这，怀揣着希望"
     };
 
-    string[] small_stoy3 =
+    string[] small_story3 =
     {
         "这是个无尽的故事","从这座城堡建立开始  就已经有无数的骑士来到这里","不要怀疑你的目标 "
     };
 
 
-    string[] small_sroy4 =
+    string[] small_story4 =
     {
         "可故事的结局终究会是美好的 " , "公主被解救  骑士获得了奖赏","没有痛苦的故事真的存在吗"
     };

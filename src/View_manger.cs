@@ -503,33 +503,33 @@ public class View_manger : MonoBehaviour
     public void Set_Hide_Out_card(bool b) {
         Show_Card_out.gameObject.SetActive(b);
     }
-    public void Hidden_UI(bool bbbb) {
+    public void Hidden_UI(bool show) {
         // Showing reveals only the joystick for the current mode, while hiding turns both off.
         if (!Game_Manger.FixJoy) {
-            if (bbbb) {
-                Joy.SetActive(bbbb);
-                Fix_Joy.SetActive(!bbbb);
+            if (show) {
+                Joy.SetActive(show);
+                Fix_Joy.SetActive(!show);
             } else {
-                Joy.SetActive(bbbb);
-                Fix_Joy.SetActive(bbbb);
+                Joy.SetActive(show);
+                Fix_Joy.SetActive(show);
             }
         } if (Game_Manger.FixJoy) {
-            if (bbbb) {
-                Joy.SetActive(!bbbb);
-                Fix_Joy.SetActive(bbbb);
+            if (show) {
+                Joy.SetActive(!show);
+                Fix_Joy.SetActive(show);
             } else {
-                Joy.SetActive(bbbb);
-                Fix_Joy.SetActive(bbbb);
+                Joy.SetActive(show);
+                Fix_Joy.SetActive(show);
 
             }
         }
         // Only the active attack control is touched, either the melee button or the aim stick.
         if (!Is_bow) {
-            Att.SetActive(bbbb);
+            Att.SetActive(show);
         } else {
-            Bow_Att_Joy.SetActive(bbbb);
+            Bow_Att_Joy.SetActive(show);
         }
-        Move_Supper.SetActive(bbbb);
+        Move_Supper.SetActive(show);
     }
     public void showButton() {
         Music_button.gameObject.SetActive(true);

@@ -16,12 +16,12 @@ public class bomb : MonoBehaviour
     }
 
     public void Boom() {
-        StartCoroutine(Att_DD());
+        StartCoroutine(Att_Flash());
     }
     /// <summary>
     /// Flashes three times, 0.2 s per cycle, so the object is destroyed after about 0.6 s.
     /// </summary>
-    IEnumerator Att_DD() {
+    IEnumerator Att_Flash() {
         for (int i = 0; i < 3; i++) {
             yield return new WaitForSeconds(0.07f);
             gameObject.GetComponent<SpriteRenderer>().material.SetFloat("_FlashAmount", 1);

@@ -62,7 +62,7 @@ public class mage_Enemy : MonoBehaviour, Enemy
         if (iszhuanyi)
             return;
         Heath -= Att;
-        StartCoroutine(Injurd_Dododo());
+        StartCoroutine(Injurd_Flash());
         CanMove = false;
         // Card hits skip the knockback, and CanMove is only restored from the tween's OnComplete
         // or from CanMove_emeny.
@@ -72,7 +72,7 @@ public class mage_Enemy : MonoBehaviour, Enemy
                 CanMove = true;
             });
     }
-    IEnumerator Injurd_Dododo()
+    IEnumerator Injurd_Flash()
     {
         yield return new WaitForSeconds(0.08f);
         material.SetFloat("_FlashAmount", 1);

@@ -55,7 +55,7 @@ public class venom : MonoBehaviour, Enemy
         if (CanInjurd == false)
             return;
         Heath -= Att;
-        StartCoroutine(Injurd_Dododo());
+        StartCoroutine(Injurd_Flash());
         CanMove = false;
         // Main-city instances never roll for a card drop.
         if (Is_Main_Ctiy)
@@ -66,12 +66,12 @@ public class venom : MonoBehaviour, Enemy
             // is false and the collection holds a card.
             if (!Game_Manger.game_Manger.Is_Model1 && Scane_Mess.Instate.card_type_list.Count > 0 && UnityEngine.Random.Range(0, 10) < 1)
             {
-                List<Cards_Type> list2 = Scane_Mess.Instate.card_type_list;
-                Card_Manger.Instance.Add_New_Card(this.gameObject, list2[UnityEngine.Random.Range(0, list2.Count)].card_type);
+                List<Cards_Type> now_list = Scane_Mess.Instate.card_type_list;
+                Card_Manger.Instance.Add_New_Card(this.gameObject, now_list[UnityEngine.Random.Range(0, now_list.Count)].card_type);
             }
         }
     }
-    IEnumerator Injurd_Dododo()
+    IEnumerator Injurd_Flash()
     {
         yield return new WaitForSeconds(0.08f);
         material.SetFloat("_FlashAmount", 1);
