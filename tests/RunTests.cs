@@ -5,7 +5,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// Jobs 1 to 11: a run (scene 1).
+/// A run (scene 1).
 /// </summary>
 public class RunTests : Play
 {

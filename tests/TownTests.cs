@@ -6,7 +6,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// Jobs 12 to 23: the town (scene 0) and the small parts.
+/// The town (scene 0) and the small parts.
 /// </summary>
 public class TownTests : Play
 {
