@@ -79,8 +79,8 @@ public class Buy_Card : MonoBehaviour,ATRewardedVideoListener
                     {
                         // Resets both card faces to zero rotation with no animation, so each flip
                         // starts the same way.
-                        Card_Ture.transform.DORotate(new Vector3(0, 0, 0), 0f);
-                         Card_Back.transform.DORotate(new Vector3(0, 0, 0), 0f);
+                        Card_Ture.transform.DORotate(Vector3.zero, 0f);
+                         Card_Back.transform.DORotate(Vector3.zero, 0f);
                         Buying = true;
                         // Gold is deducted and saved before the draw, so a purchase is paid for
                         // whatever card comes out.
@@ -222,8 +222,8 @@ public class Buy_Card : MonoBehaviour,ATRewardedVideoListener
                     {
                         if (!Buying)
                         {
-                            Card_Ture.transform.DORotate(new Vector3(0, 0, 0), 0f);
-                            Card_Back.transform.DORotate(new Vector3(0, 0, 0), 0f);
+                            Card_Ture.transform.DORotate(Vector3.zero, 0f);
+                            Card_Back.transform.DORotate(Vector3.zero, 0f);
                             Buying = true;
                             Scane_Mess.Instate.Gold -= 300;
                             Save.Instance.Save_Data_Gold(Scane_Mess.Instate.Gold);
@@ -247,8 +247,8 @@ public class Buy_Card : MonoBehaviour,ATRewardedVideoListener
                     {
                         if (!Buying)
                         {
-                            Card_Ture.transform.DORotate(new Vector3(0, 0, 0), 0f);
-                            Card_Back.transform.DORotate(new Vector3(0, 0, 0), 0f);
+                            Card_Ture.transform.DORotate(Vector3.zero, 0f);
+                            Card_Back.transform.DORotate(Vector3.zero, 0f);
                             Buying = true;
                             Scane_Mess.Instate.Gold -= 600;
                             Save.Instance.Save_Data_Gold(Scane_Mess.Instate.Gold);
@@ -270,7 +270,7 @@ public class Buy_Card : MonoBehaviour,ATRewardedVideoListener
         });
         // Shrinks the shop to zero scale instead of deactivating it, then restores the other
         // buttons.
-        Close.onClick.AddListener(() => { gameObject.transform.DOScale(new Vector3(0f, 0f, 0f), 0.3f);View_manger.Instace.showButton(); });
+        Close.onClick.AddListener(() => { gameObject.transform.DOScale(Vector3.zero, 0.3f);View_manger.Instace.showButton(); });
         // Cycles the pack shown. From normal, Right goes to epic and hides itself at that end, and
         // from rare it returns to normal. NowBuy_Type is set only after the first check, so one
         // click moves one step.

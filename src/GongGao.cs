@@ -51,7 +51,7 @@ public class GongGao : MonoBehaviour
 
     public void HideAnimt()
     {
-        transform.DOScale(new Vector3(0, 0, 0), 0.6f);
+        transform.DOScale(Vector3.zero, 0.6f);
     }
 
 
@@ -74,7 +74,7 @@ public class GongGao : MonoBehaviour
 
     public void GG_Close()
     {
-        transform.DOScale(new Vector3(0, 0, 0), 0.5f).OnComplete(() =>
+        transform.DOScale(Vector3.zero, 0.5f).OnComplete(() =>
         {
             View_manger.Instace.Hidden_UI(true);           
         });

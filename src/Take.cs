@@ -338,7 +338,7 @@ public class Take : MonoBehaviour
         closeing = true;
         Close_button.SetActive(false);
         // 将其关闭隐藏。
-        transform.DOScale(new Vector3(0, 0, 0), 1).OnComplete(() => {
+        transform.DOScale(Vector3.zero, 1).OnComplete(() => {
             closeing = false;
         });
         View_manger.Instace.Hidden_UI(true);//开启其装饰UI

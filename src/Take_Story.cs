@@ -248,7 +248,7 @@ public class Take_Story : MonoBehaviour
             No_button.gameObject.SetActive(false);
             View_manger.Instace.Hidden_UI(true);//开启其装饰UI
             // Hides the whole dialogue by shrinking the parent to zero scale.
-            transform.parent.DOScale(new Vector3(0, 0, 0), 0.5f);
+            transform.parent.DOScale(Vector3.zero, 0.5f);
 
         });
 

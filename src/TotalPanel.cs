@@ -14,6 +14,6 @@ public class TotalPanel : MonoBehaviour
     }
     public void closeTotalPanel()
     {
-        transform.DOScale(new Vector3(0, 0, 0), 0.5f);
+        transform.DOScale(Vector3.zero, 0.5f);
     }
 }
