@@ -314,7 +314,7 @@ public class TownTests : Play
         Run(2.1f);
         using (System.Net.Sockets.TcpClient client = slow.AcceptTcpClient())
         {
-            client.GetStream().Read(new byte[4096], 0, 4096);
+            _ = client.GetStream().Read(new byte[4096], 0, 4096);
             byte[] data = System.Text.Encoding.UTF8.GetBytes(body);
             client.GetStream().Write(System.Text.Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nConnection: close\r\nContent-Length: " + data.Length + "\r\n\r\n"));
             client.GetStream().Write(data);
