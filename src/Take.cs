@@ -193,7 +193,6 @@ public class Take : MonoBehaviour
             Buy_card.gameObject.SetActive(false);
             ltch.gameObject.SetActive(false);
             shoeTake_s[2].SetActive(false);
-            ltch.gameObject.SetActive(false);
             image_.sprite = image;
             Name.text = Names;
         }
